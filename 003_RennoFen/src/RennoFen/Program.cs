@@ -19,9 +19,10 @@ namespace RennoFen {
             else // Configuration file exists.
             {
                 try {
-                    // Loading screen
+                    // Loading screen: it hides itself while it shows a rejection, which would end a
+                    // modal dialog, so it runs until its check closes it.
                     LandavikGUI.LoadingScreen load_FromObj = new LandavikGUI.LoadingScreen();
-                    load_FromObj.ShowDialog();
+                    Application.Run(load_FromObj);
 
                     if (load_FromObj.IsInitializeSuccess) // loading was a success
                     {

@@ -12,6 +12,15 @@ namespace LANDAVIK.LandavikUtils
     }
 
     /// <summary>
+    /// The native dmColor codes, sent to the main server as they are.
+    /// </summary>
+    public enum PrintColor
+    {
+        Monochrome = 1,
+        Color = 2
+    }
+
+    /// <summary>
     /// The order selects which settings URLs are used, with TEST = 0.
     /// </summary>
     public enum environment

@@ -88,14 +88,14 @@ namespace LANDAVIK.LandavikUtils
         {
 
             if (IsPCLDriver)
-                GlobalParams.prnDetails.Initialize(PrintJobsDetails.DriverType.PCL, GlobalParams.wddFileName);
+                GlobalParams.prnDetails.Initialize(DriverType.PCL, GlobalParams.wddFileName);
             else
-                GlobalParams.prnDetails.Initialize(PrintJobsDetails.DriverType.PostScript, GlobalParams.wddFileName);
+                GlobalParams.prnDetails.Initialize(DriverType.PostScript, GlobalParams.wddFileName);
         }
 
 
         /// The below method is used to perform clean up procedures after 
-        /// release to be done. 
+        /// release to be done, and then ends the program.
         public static void cleanUpAndStopApplication()
         {
             // Job files are deleted only in PROD, so staging and test runs keep them for
@@ -109,6 +109,7 @@ namespace LANDAVIK.LandavikUtils
                 deleteFile(GlobalParams.zipFilePath);
                 m_appLogger.Info("Shutting application down");
             }
+            Environment.Exit(0);
         }
 
         /// Method to delete all temporary and log files on shut down

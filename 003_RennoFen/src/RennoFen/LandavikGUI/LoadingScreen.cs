@@ -214,7 +214,7 @@ namespace RennoFen.LandavikGUI
                             GlobalParams.wsManager.ReportError(GlobalParams.fileID, "All pages of the selected document are blank.Unable to continue.", string.Empty, string.Empty);
                             theMessage.ShowDialog();
 
-                                this.Visible = true;
+                                this.BeginInvoke((MethodInvoker)(() => this.Visible = true));
                                 Utils.cleanUpAndStopApplication();
                             // These branches return true even though the job is rejected. The
                             // application has already been stopped, so the caller is not also
@@ -232,7 +232,7 @@ namespace RennoFen.LandavikGUI
                             GlobalParams.wsManager.ReportError(GlobalParams.fileID, "Non acceptable page size.", "", "");
                             theMessage.ShowDialog();
 
-                                this.Visible = true;
+                                this.BeginInvoke((MethodInvoker)(() => this.Visible = true));
                                 Utils.cleanUpAndStopApplication();
                             return true;
                         }
