@@ -24,6 +24,7 @@ test)
     build
     trap 'bash stubs/standins.sh stop' EXIT
     bash stubs/standins.sh start
+    export PATH="$top/stubs:$PATH"
     xvfb-run -a dotnet test tests/RennoFen.Tests --no-build -nologo ;;
 start)
     install

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Windows.Forms;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -45,6 +47,28 @@ namespace RennoFen.Tests
             }
         }
 
+        /// <summary>
+        /// Copies a sample job (WDD and DSF file) to a fresh folder and returns the WDD path.
+        /// </summary>
+        public static string SampleJob(string name)
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "rennofen-test-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            foreach (string prefix in new string[] { "WDD", "DSF" })
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sample", prefix + name + ".tmp"), Path.Combine(dir, prefix + name + ".tmp"));
+            return Path.Combine(dir, "WDD" + name + ".tmp");
+        }
+
+        /// <summary>
+        /// Writes a job of the given PostScript lines with the sample's DSF file beside it.
+        /// </summary>
+        public static string Job(params string[] lines)
+        {
+            string wdd = SampleJob("0001");
+            File.WriteAllLines(wdd, lines);
+            return wdd;
+        }
+
         public static string TempFile(string name, int size)
         {
             string path = Path.Combine(Path.GetTempPath(), name);
@@ -52,6 +76,61 @@ namespace RennoFen.Tests
             new Random(size).NextBytes(data);
             File.WriteAllBytes(path, data);
             return path;
+        }
+    }
+
+    /// <summary>
+    /// Acts on the program's windows as a user would: each step waits until a visible form of its
+    /// type is open on the test thread's message loop, then runs.
+    /// </summary>
+    class FormDriver : IDisposable
+    {
+        readonly Timer timer = new Timer { Interval = 100 };
+        readonly Queue<KeyValuePair<Type, Action<Form>>> steps = new Queue<KeyValuePair<Type, Action<Form>>>();
+
+        public FormDriver()
+        {
+            timer.Tick += Tick;
+            timer.Start();
+        }
+
+        public FormDriver Then<T>(Action<T> act) where T : Form
+        {
+            steps.Enqueue(new KeyValuePair<Type, Action<Form>>(typeof(T), f => act((T)f)));
+            return this;
+        }
+
+        public FormDriver Click<T>(string button) where T : Form
+        {
+            return Then<T>(f => ((Button)f.Controls.Find(button, true)[0]).PerformClick());
+        }
+
+        public bool Done
+        {
+            get { return steps.Count == 0; }
+        }
+
+        void Tick(object sender, EventArgs e)
+        {
+            if (steps.Count == 0) return;
+            foreach (Form form in Application.OpenForms)
+            {
+                if (form.GetType() == steps.Peek().Key && form.Visible)
+                {
+                    steps.Dequeue().Value(form);
+                    return;
+                }
+            }
+        }
+
+        public void Dispose()
+        {
+            timer.Dispose();
+        }
+
+        public static string Text(Form form, string control)
+        {
+            return form.Controls.Find(control, true)[0].Text;
         }
     }
 }
