@@ -117,7 +117,10 @@ namespace RennoFen.Tests
             {
                 if (form.GetType() == steps.Peek().Key && form.Visible)
                 {
-                    steps.Dequeue().Value(form);
+                    // Run outside the tick: a step that opens a modal dialog would otherwise hold
+                    // the timer until the dialog closes.
+                    Action<Form> act = steps.Dequeue().Value;
+                    form.BeginInvoke((MethodInvoker)(() => act(form)));
                     return;
                 }
             }

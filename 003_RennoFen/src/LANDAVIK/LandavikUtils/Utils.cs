@@ -106,7 +106,8 @@ namespace LANDAVIK.LandavikUtils
                 deleteFile(GlobalParams.intermediateFilePath);
                 deleteFile(GlobalParams.wddFileName);
                 deleteFile(GlobalParams.dsfFileName);
-                deleteFile(GlobalParams.zipFilePath);
+                // Activity keeps the folder in zipFilePath and the name in zipFileName.
+                deleteFile(GlobalParams.zipFilePath + GlobalParams.zipFileName);
                 m_appLogger.Info("Shutting application down");
             }
             Environment.Exit(0);

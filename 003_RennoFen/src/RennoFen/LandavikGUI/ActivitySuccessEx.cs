@@ -101,11 +101,12 @@ namespace RennoFen.LandavikGUI
         /// <param name="e"></param>
         private void btnOK_Click(object sender, EventArgs e)
         {
-            // When an update is available, the update form is shown before this one closes.
+            // When an update is available, the update form is shown before this one closes; it is
+            // modal, because the program ends once this form and Activity have closed.
             if (GlobalParams.IsUpdateAvailable)
             {
                 UpdateAvl updateFrm = new UpdateAvl();
-                updateFrm.Show();
+                updateFrm.ShowDialog();
                 this.Close();
             }
             else
