@@ -10,7 +10,7 @@ install() {
     local pkgs="mono-devel libmono-system-windows-forms4.0-cil libmono-system-web-services4.0-cil xvfb openssh-server gcc xdotool"
     if ! dpkg -s $pkgs >/dev/null 2>&1; then
         apt-get update
-        DEBIAN_FRONTEND=noninteractive apt-get install -y --no-install-recommends $pkgs
+        DEBIAN_FRONTEND=noninteractive apt-get install -y $pkgs
     fi
 }
 
