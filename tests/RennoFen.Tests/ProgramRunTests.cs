@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using Xunit;
 
 namespace RennoFen.Tests
@@ -18,11 +19,18 @@ namespace RennoFen.Tests
             start.UseShellExecute = false;
             using (Process program = Process.Start(start))
             {
-                // Waits for the program's dialog, then presses the key over the centred window.
-                for (int i = 0; i < 100 && Xdotool("search --onlyvisible --name \"File to Print\"") != 0; i++) System.Threading.Thread.Sleep(200);
-                Xdotool("mousemove --polar 0 0 key " + key);
-                Assert.True(program.WaitForExit(20000));
-                Assert.Equal(0, program.ExitCode);
+                try
+                {
+                    // Waits for the program's dialog, then presses the key over the centred window.
+                    for (int i = 0; i < 100 && Xdotool("search --onlyvisible --name \"File to Print\"") != 0; i++) System.Threading.Thread.Sleep(200);
+                    Xdotool("mousemove --polar 0 0 key " + key);
+                    Assert.True(program.WaitForExit(20000));
+                    Assert.Equal(0, program.ExitCode);
+                }
+                finally
+                {
+                    if (!program.HasExited) program.Kill();
+                }
             }
         }
 
@@ -45,15 +53,29 @@ namespace RennoFen.Tests
             Assert.Contains("ERROR Program could not locate the configuration file.", File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"c:\landavik\bin\uploader.log")));
         }
 
+        static string Configured(string sample, string environment)
+        {
+            string job = TestEnv.SampleJob(sample);
+            File.WriteAllText(Path.Combine(Path.GetDirectoryName(job), TestEnv.ConfigFile), "<LANDAVIK><Properties>" + TestEnv.Prop("Environment", environment) + TestEnv.Prop("SIMULATE", "False") + TestEnv.Prop("PCLEnabled", "False")
+                + "</Properties><UserSettings><DefaultShibLogin>False</DefaultShibLogin></UserSettings></LANDAVIK>");
+            return job;
+        }
+
+        [Fact]
+        public void RejectedJobIsReportedAndEndsTheProgramAtItsMessage()
+        {
+            string job = Configured("A4PS", "TEST");
+            Run(Path.GetDirectoryName(job), job, "Return");
+            Assert.EndsWith("/Error:Non acceptable page size.", File.ReadAllLines("/tmp/rennofen-stand-ins/errors.log").Last());
+        }
+
         [Theory]
         [InlineData("PROD", false)]
         [InlineData("TEST", true)]
         public void CancelledJobFilesAreDeletedInProdOnly(string environment, bool kept)
         {
-            string job = TestEnv.SampleJob("0001");
+            string job = Configured("0001", environment);
             string folder = Path.GetDirectoryName(job);
-            File.WriteAllText(Path.Combine(folder, TestEnv.ConfigFile), "<LANDAVIK><Properties>" + TestEnv.Prop("Environment", environment) + TestEnv.Prop("SIMULATE", "False") + TestEnv.Prop("PCLEnabled", "False")
-                + "</Properties><UserSettings><DefaultShibLogin>False</DefaultShibLogin></UserSettings></LANDAVIK>");
             Run(folder, job, "Escape");
             Assert.Equal(kept, File.Exists(job));
             Assert.Equal(kept, File.Exists(Path.Combine(folder, "DSF0001.tmp")));

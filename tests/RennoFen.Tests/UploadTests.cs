@@ -116,6 +116,18 @@ namespace RennoFen.Tests
             Assert.True(GlobalParams.wsManager.FinalizeSession("127.0.0.2", 10, 20, GlobalParams.fileID, GlobalParams.releaseCode, "doc", "present.prn.zip", 1, 1, 0, 1, 1, "", ""));
         }
 
+        [Theory]
+        [InlineData("prod", environment.PROD, "https://ps1/ps/ftop2ps.php")]
+        [InlineData("Staging", environment.STAGING, "https://ps1/ps/ftop2ps.php")]
+        [InlineData("TEST", environment.TEST, "http://ps1/ps/ftop2ps.php")]
+        [InlineData(null, environment.STAGING, "https://ps1/ps/ftop2ps.php")]
+        public void PrintServerUrlFollowsTheConfiguredEnvironment(string configured, environment expected, string url)
+        {
+            TestEnv.WriteConfig(configured == null ? "" : TestEnv.Prop("Environment", configured));
+            Assert.Equal(expected, Utils.GetRunningEnvironment());
+            Assert.Equal(url, Utils.getPSUrl("ps1"));
+        }
+
         static List<string> Drain(string logic, string list)
         {
             GlobalParams.PSSelectionLogic = logic;
