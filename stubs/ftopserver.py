@@ -130,6 +130,7 @@ def main():
     ap.add_argument("--latest-version", default="1.1.0.0")
     args = ap.parse_args()
     servers = [ThreadingHTTPServer((h, int(p)), Handler) for h, p in (a.rsplit(":", 1) for a in args.listen)]
+    print("listening on " + " ".join(args.listen), flush=True)
     for s in servers[1:]:
         threading.Thread(target=s.serve_forever, daemon=True).start()
     servers[0].serve_forever()

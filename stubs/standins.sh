@@ -35,10 +35,10 @@ Subsystem sftp internal-sftp
 ForceCommand internal-sftp
 CONF
     /usr/sbin/sshd -f "$run/sshd_config" -E "$run/sshd.log"
-    python3 "$here/ftopserver.py" --data "$run" --upload "$run/sftp/upload" $SERVER_ARGS >>"$run/server.log" 2>&1 &
+    python3 "$here/ftopserver.py" --data "$run" --upload "$run/sftp/upload" $SERVER_ARGS >"$run/server.log" 2>&1 &
     echo $! > "$run/server.pid"
     for i in $(seq 50); do
-        (echo > /dev/tcp/127.0.0.1/8080) 2>/dev/null && (echo > /dev/tcp/127.0.0.2/22) 2>/dev/null && exit 0
+        grep -q "^listening" "$run/server.log" && (echo > /dev/tcp/127.0.0.2/22) 2>/dev/null && exit 0
         sleep 0.2
     done
     echo "stand-ins did not start; see $run/server.log and $run/sshd.log" >&2; exit 1 ;;
