@@ -21,10 +21,11 @@ namespace RennoFen.Tests
             {
                 try
                 {
-                    // Waits for the program's dialog, then presses the key over the centred window.
+                    // Waits for the program's dialog, then presses the key over the centred window
+                    // until the program ends (a key sent before the window takes input is lost).
                     for (int i = 0; i < 100 && Xdotool("search --onlyvisible --name \"File to Print\"") != 0; i++) System.Threading.Thread.Sleep(200);
-                    Xdotool("mousemove --polar 0 0 key " + key);
-                    Assert.True(program.WaitForExit(20000));
+                    for (int i = 0; i < 20 && !program.WaitForExit(1000); i++) Xdotool("mousemove --polar 0 0 key " + key);
+                    Assert.True(program.HasExited);
                     Assert.Equal(0, program.ExitCode);
                 }
                 finally
