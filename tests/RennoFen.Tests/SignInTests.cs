@@ -19,7 +19,7 @@ namespace RennoFen.Tests
         const string Records = "/tmp/rennofen-stand-ins/";
         static readonly string Settings = "<UniversityDomain>university.example</UniversityDomain><UserSettings><DefaultShibLogin>False</DefaultShibLogin></UserSettings>";
 
-        public static void Configure(bool studentPC = false)
+        internal static void Configure(bool studentPC = false)
         {
             TestEnv.WriteConfig(TestEnv.Prop("Environment", "TEST") + TestEnv.Prop("StudentLabPC", studentPC.ToString()), Settings);
             GlobalConstants.initConstants();
