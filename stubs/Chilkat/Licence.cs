@@ -1,5 +1,6 @@
-// Stand-in for the Chilkat component licence check. UnlockComponent answers false for every code;
-// only the test assembly (InternalsVisibleTo) can open it for its own calls.
+// Stand-in for the Chilkat component licence check, which UnlockComponent answers false for every
+// code (only the test assembly, through InternalsVisibleTo, can open it for its own calls), and
+// for Chilkat.PercentDoneEventArgs, the argument of SFtp.OnPercentDone.
 namespace Chilkat
 {
     internal static class Licence
