@@ -4,8 +4,9 @@ SoapHttpClientProtocol sends and reads:
   main server  <url>/FTOP-WS/FtopWSService  generateID, reportError, finalizeFileUpload
   print server http://<ps>/ps/ftop2ps.php   finalizePSFileUpload
 Users and passwords come from users.txt beside this file. Records go to the data folder:
-issued.txt (file ID, release code, user), errors.log (reported errors), jobs.log (finalized jobs)."""
-import argparse, os, random, threading, xml.etree.ElementTree as ET
+issued.txt (file ID, release code, user), errors.log (reported errors), jobs.log (finalized jobs),
+ps.log (print server checks of uploaded files by name and size)."""
+import argparse, os, random, struct, threading, xml.etree.ElementTree as ET
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 from xml.sax.saxutils import escape
 
@@ -69,9 +70,15 @@ def finalizeFileUpload(p):
     return True
 
 
+def float32(number):
+    return struct.unpack("f", struct.pack("f", number))[0]
+
+
 def finalizePSFileUpload(p):
     path = os.path.join(args.upload, os.path.basename(p.get("filename", "")))
-    ok = os.path.isfile(path) and os.path.getsize(path) == int(float(p.get("size", "-1")))
+    # The uploader sends the size as a float, exact for whole numbers only up to 2**24: both sides
+    # are compared as the 32-bit float it carries.
+    ok = os.path.isfile(path) and float32(os.path.getsize(path)) == float32(float(p.get("size", "-1")))
     record("ps.log", "%s\t%s\t%s" % (p.get("filename"), p.get("size"), ok))
     return ok
 

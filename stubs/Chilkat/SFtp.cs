@@ -1,6 +1,6 @@
 // Stand-in for Chilkat.SFtp: a real SSH connection, key or password sign-in and SFTP upload through
-// SSH.NET, with OnPercentDone raised while the file is written and resume appending from the size
-// already on the server.
+// SSH.NET, with OnPercentDone (its argument Chilkat.PercentDoneEventArgs) raised while the file is
+// written and resume appending from the size already on the server.
 using System;
 using System.IO;
 using System.Net.Sockets;
@@ -162,5 +162,15 @@ namespace Chilkat
             LastErrorText = message;
             return false;
         }
+    }
+
+    public class PercentDoneEventArgs : System.EventArgs
+    {
+        public PercentDoneEventArgs(int percentDone)
+        {
+            PercentDone = percentDone;
+        }
+
+        public int PercentDone { get; private set; }
     }
 }

@@ -35,14 +35,16 @@ namespace LANDAVIK.LandavikUtils
 
             // "%%BeginFeature: *ColorModel Gray" prints in monochrome, any other model in colour;
             // "%%BeginFeature: *Duplex None" prints one side, DuplexNoTumble or DuplexTumble both.
+            string ColorModelStr = "%%BeginFeature: *ColorModel ";
+            string DuplexStr = "%%BeginFeature: *Duplex ";
             Color = PrintColor.Monochrome;
             Duplex = false;
             foreach (string line in File.ReadLines(wddFile))
             {
-                if (line.StartsWith("%%BeginFeature: *ColorModel "))
-                    Color = line.Substring(28).Trim() == "Gray" ? PrintColor.Monochrome : PrintColor.Color;
-                else if (line.StartsWith("%%BeginFeature: *Duplex "))
-                    Duplex = line.Substring(24).Trim() != "None";
+                if (line.StartsWith(ColorModelStr))
+                    Color = line.Substring(ColorModelStr.Length).Trim() == "Gray" ? PrintColor.Monochrome : PrintColor.Color;
+                else if (line.StartsWith(DuplexStr))
+                    Duplex = line.Substring(DuplexStr.Length).Trim() != "None";
             }
             Utils.m_appLogger.Info("Job: pages=" + Pages + " copies=" + Copies + " validPaperSize=" + HasValidPaperSize + " document=" + DocumentName + " color=" + Color + " duplex=" + Duplex);
         }

@@ -30,9 +30,11 @@ namespace RennoFen.LandavikGUI
             lblVersion.Parent = panel1;
             lblVersion.Text = LANDAVIK.LandavikUtils.GlobalConstants.AppVersion;
 
-            // Brings the form to the front, since it is opened by a background helper and might
-            // otherwise sit behind other windows.
-            SetForegroundWindow(this.Handle);
+            // Brings the form to the front once shown, since it is opened by a background helper and
+            // might otherwise sit behind other windows. Taking the handle here already would make Mono
+            // recreate it when Activity sets ShowInTaskbar, leaving an Exit button that neither paints
+            // nor takes clicks.
+            this.Shown += delegate { SetForegroundWindow(this.Handle); };
             SetPrintJobReleaseInstructions();
         }
         #endregion

@@ -29,6 +29,12 @@ namespace RennoFen.LandavikGUI
         private void btnLogin_Click(object sender, EventArgs e)
         {
             string userId = txtEmail.Text.Trim();
+            // As in LoginWindow: a user name that is no e-mail address gets the domain, unless it
+            // already holds an '@', which makes it no valid user name.
+            if (userId != string.Empty && !LoginWindow.IsValidEmailAddress(userId))
+            {
+                userId = userId.Contains("@") ? string.Empty : userId + "@" + LandavikConfig.GetTagValue("UniversityDomain");
+            }
             if (userId == string.Empty)
             {
                 LandavikMessageBox.Show(this, "Please enter a valid User Name.", LandavikMessageBox.MessageType.Error);
@@ -40,10 +46,6 @@ namespace RennoFen.LandavikGUI
                 LandavikMessageBox.Show(this, "Please enter your password.");
                 txtPassword.Focus();
                 return;
-            }
-            if (!userId.Contains("@"))
-            {
-                userId = userId + "@" + LandavikConfig.GetTagValue("UniversityDomain");
             }
             Email = userId;
             Password = txtPassword.Text;
