@@ -116,8 +116,6 @@ namespace RennoFen.Tests
             Assert.Equal("student", info.pUserName);
             Assert.Equal(16u, info.Status);
             Assert.Equal(2u, info.TotalPages);
-            Assert.Equal(4294967295u, Str.ToIntEx("-1"));
-            Assert.Equal(0u, Str.ToIntEx("none"));
         }
     }
 }

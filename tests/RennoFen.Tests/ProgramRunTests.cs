@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using System.Linq;
 using Xunit;
 
 namespace RennoFen.Tests
@@ -12,18 +11,29 @@ namespace RennoFen.Tests
     /// </summary>
     public class ProgramRunTests
     {
-        static void Run(string folder, string job, string key)
+        const string ErrorsLog = "/tmp/rennofen-stand-ins/errors.log";
+        static readonly string UploaderLog = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"c:\landavik\bin\uploader.log");
+
+        /// <summary>
+        /// Starts the program on the job (none when null), waits until a window showing the text
+        /// the shown pattern matches is open, then presses the key until the program ends. Returns
+        /// what the run added to the log file.
+        /// </summary>
+        static string Run(string folder, string job, string shown, string key, string log)
         {
-            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + typeof(Program).Assembly.Location + "\" \"" + job + "\"");
+            long before = File.Exists(log) ? new FileInfo(log).Length : 0;
+            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + typeof(Program).Assembly.Location + "\"" + (job == null ? "" : " \"" + job + "\""));
             start.WorkingDirectory = folder;
             start.UseShellExecute = false;
             using (Process program = Process.Start(start))
             {
                 try
                 {
-                    // Waits for the program's dialog, then presses the key over the centred window
-                    // until the program ends (a key sent before the window takes input is lost).
-                    for (int i = 0; i < 100 && Xdotool("search --onlyvisible --name \"File to Print\"") != 0; i++) System.Threading.Thread.Sleep(200);
+                    // The labels of Mono's windows carry their text as window names. A key sent
+                    // before the window takes input is lost, so it is pressed again until the end.
+                    bool found = false;
+                    for (int i = 0; i < 100 && !(found = Xdotool("search --onlyvisible --name \"" + shown + "\"") == 0); i++) System.Threading.Thread.Sleep(200);
+                    Assert.True(found, "No window showed " + shown);
                     for (int i = 0; i < 20 && !program.WaitForExit(1000); i++) Xdotool("mousemove --polar 0 0 key " + key);
                     Assert.True(program.HasExited);
                     Assert.Equal(0, program.ExitCode);
@@ -32,6 +42,11 @@ namespace RennoFen.Tests
                 {
                     if (!program.HasExited) program.Kill();
                 }
+            }
+            using (StreamReader reader = new StreamReader(File.OpenRead(log)))
+            {
+                reader.BaseStream.Seek(before, SeekOrigin.Begin);
+                return reader.ReadToEnd();
             }
         }
 
@@ -50,8 +65,8 @@ namespace RennoFen.Tests
         public void WithoutConfigTheErrorIsShownAndLogged()
         {
             string job = TestEnv.SampleJob("0001");
-            Run(Path.GetDirectoryName(job), job, "Return");
-            Assert.Contains("ERROR Program could not locate the configuration file.", File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"c:\landavik\bin\uploader.log")));
+            string logged = Run(Path.GetDirectoryName(job), job, "^Program could not locate the configuration file", "Return", UploaderLog);
+            Assert.Contains("ERROR Program could not locate the configuration file.", logged);
         }
 
         static string Configured(string sample, string environment)
@@ -62,12 +77,20 @@ namespace RennoFen.Tests
             return job;
         }
 
-        [Fact]
-        public void RejectedJobIsReportedAndEndsTheProgramAtItsMessage()
+        [Theory]
+        [InlineData(null, "^The required arguments are missing", "/Error:Required comand line arguments missing")]
+        [InlineData("WDD", "^The required print files are not present", "WDD0001.tmp File doesn't exist")]
+        [InlineData("DSF", "^The required print files are not present", "DSF0001.tmp File doesn't exist")]
+        [InlineData("BLNK", "^You have selected a blank document", "/Error:All pages of the selected document are blank.Unable to continue.")]
+        [InlineData("A4PS", "^Please select .Letter. size", "/Error:Non acceptable page size.")]
+        [InlineData("ZERO", "^The total number of pages in the document is 0", "/Error:Number of pages in the document is zero.")]
+        public void RejectedJobIsReportedAndEndsTheProgramAtItsMessage(string rejected, string shown, string reported)
         {
-            string job = Configured("A4PS", "TEST");
-            Run(Path.GetDirectoryName(job), job, "Return");
-            Assert.EndsWith("/Error:Non acceptable page size.", File.ReadAllLines("/tmp/rennofen-stand-ins/errors.log").Last());
+            bool missingFile = rejected == "WDD" || rejected == "DSF";
+            string job = Configured(rejected == null || missingFile ? "0001" : rejected, "TEST");
+            string folder = Path.GetDirectoryName(job);
+            if (missingFile) File.Delete(Path.Combine(folder, rejected + "0001.tmp"));
+            Assert.Contains(reported, Run(folder, rejected == null ? null : job, shown, "Return", ErrorsLog));
         }
 
         [Theory]
@@ -77,7 +100,8 @@ namespace RennoFen.Tests
         {
             string job = Configured("0001", environment);
             string folder = Path.GetDirectoryName(job);
-            Run(folder, job, "Escape");
+            // InitialScreen's details start with the document name.
+            Run(folder, job, "^Sample Report.docx", "Escape", UploaderLog);
             Assert.Equal(kept, File.Exists(job));
             Assert.Equal(kept, File.Exists(Path.Combine(folder, "DSF0001.tmp")));
         }

@@ -75,7 +75,7 @@ namespace RennoFen.Tests
         public void RememberMeStoresTheSignInForTheNextLoginWindow()
         {
             Configure(true);
-            Assert.Equal(DialogResult.OK, new Authentication(User, "secret", true).ShowDialog());
+            Assert.Equal(DialogResult.OK, SignIn(User, true));
             Assert.Equal(User, LandavikConfig.GetTagValue("Email"));
             Assert.NotEqual("secret", LandavikConfig.GetTagValue("Password"));
             using (LoginWindow login = new LoginWindow())
@@ -86,12 +86,23 @@ namespace RennoFen.Tests
                 Assert.Equal("secret", FormDriver.Text(login, "txtPassword"));
                 Assert.True(((CheckBox)login.Controls.Find("checkBox1", true)[0]).Checked);
             }
-            Assert.Equal(DialogResult.OK, new Authentication(User, "secret", false).ShowDialog());
+            Assert.Equal(DialogResult.OK, SignIn(User, false));
             Assert.Equal("", LandavikConfig.GetTagValue("Email"));
             Assert.Equal("", LandavikConfig.GetTagValue("Password"));
         }
 
-        static bool Login(string method, out bool switchLoginType)
+        /// <summary>
+        /// Signs in through the Authentication form, as Program does after a login form.
+        /// </summary>
+        internal static DialogResult SignIn(string user, bool rememberMe)
+        {
+            using (new FormDriver())
+            {
+                return new Authentication(user, "secret", rememberMe).ShowDialog();
+            }
+        }
+
+        internal static bool Login(string method, out bool switchLoginType)
         {
             object[] args = { false };
             bool signedIn = (bool)typeof(Program).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, args);
@@ -134,6 +145,23 @@ namespace RennoFen.Tests
             }
             Assert.True(switchLoginType);
             Assert.Equal("False", LandavikConfig.GetTagValue("DefaultShibLogin"));
+        }
+
+        [Fact]
+        public void ShibbolethLoginAddsTheDomainToAUserNameAndSignsIn()
+        {
+            Configure();
+            GlobalParams.fileID = 0;
+            bool switchLoginType;
+            using (FormDriver driver = new FormDriver()
+                .Then<ShibbolethLogin>(f => { f.Controls.Find("txtEmail", true)[0].Text = "student"; f.Controls.Find("txtPassword", true)[0].Text = "secret"; })
+                .Click<ShibbolethLogin>("btnLogin"))
+            {
+                Assert.True(Login("ShibLogin", out switchLoginType));
+                Assert.True(driver.Done);
+            }
+            Assert.False(switchLoginType);
+            Assert.Contains(GlobalParams.fileID + "\t" + GlobalParams.releaseCode + "\t" + User, File.ReadAllText(Records + "issued.txt"));
         }
     }
 }

@@ -81,12 +81,15 @@ namespace RennoFen.Tests
 
     /// <summary>
     /// Acts on the program's windows as a user would: each step waits until a visible form of its
-    /// type is open on the test thread's message loop, then runs.
+    /// type is open on the test thread's message loop, then runs. Past its time limit it closes the
+    /// open forms, the newest first, so a broken job ends its loops, and the test fails.
     /// </summary>
     class FormDriver : IDisposable
     {
         readonly Timer timer = new Timer { Interval = 100 };
         readonly Queue<KeyValuePair<Type, Action<Form>>> steps = new Queue<KeyValuePair<Type, Action<Form>>>();
+        readonly DateTime deadline = DateTime.Now.AddSeconds(30);
+        bool timedOut = false;
 
         public FormDriver()
         {
@@ -112,6 +115,18 @@ namespace RennoFen.Tests
 
         void Tick(object sender, EventArgs e)
         {
+            if (DateTime.Now > deadline)
+            {
+                timedOut = true;
+                // Cancel, as a user would: a closed modal form may keep the result of its last use.
+                if (Application.OpenForms.Count > 0)
+                {
+                    Form newest = Application.OpenForms[Application.OpenForms.Count - 1];
+                    newest.DialogResult = DialogResult.Cancel;
+                    newest.Close();
+                }
+                return;
+            }
             if (steps.Count == 0) return;
             foreach (Form form in Application.OpenForms)
             {
@@ -129,6 +144,7 @@ namespace RennoFen.Tests
         public void Dispose()
         {
             timer.Dispose();
+            Assert.False(timedOut, "The forms were still open after the time limit; waiting for " + (steps.Count > 0 ? steps.Peek().Key.Name : "them to close"));
         }
 
         public static string Text(Form form, string control)

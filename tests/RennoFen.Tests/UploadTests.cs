@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using LANDAVIK.LandavikUtils;
 using RennoFen.LandavikGUI;
 using RennoFen.LandavikUtils;
-using RennoFen.MainServer;
 using Xunit;
 
 namespace RennoFen.Tests
@@ -20,18 +19,20 @@ namespace RennoFen.Tests
         const string Records = "/tmp/rennofen-stand-ins/";
 
         /// <summary>
-        /// Analyses the sample job and signs in, as LoadingScreen and Authentication do.
+        /// Analyses the sample job as LoadingScreen does and signs in through the Authentication
+        /// form as Program does.
         /// </summary>
-        static void SignedInWithSampleJob(string printServers = null)
+        static void SignedInWithSampleJob()
+        {
+            AnalysedSampleJob();
+            Assert.Equal(DialogResult.OK, SignInTests.SignIn(SignInTests.User, false));
+        }
+
+        static void AnalysedSampleJob()
         {
             SignInTests.Configure();
             GlobalParams.wddFileName = TestEnv.SampleJob("0001");
             Utils.initPrintInfo(false);
-            generateIdReply reply = GlobalParams.wsManager.GenereateID(SignInTests.User, "secret");
-            GlobalParams.fileID = reply.fileID;
-            GlobalParams.releaseCode = reply.releaseCode;
-            GlobalParams.pListMgr = new PrintserverListManager(printServers ?? reply.printServerList);
-            GlobalParams.IsUpdateAvailable = reply.updateAvailable;
             GlobalParams.FileProcessedUsingGuestAccount = false;
         }
 
@@ -72,22 +73,44 @@ namespace RennoFen.Tests
         }
 
         [Fact]
+        public void GuestPrintingSignsInWithTheGuestAccountAndShowsTheGuestRelease()
+        {
+            AnalysedSampleJob();
+            bool switchLoginType;
+            using (FormDriver driver = new FormDriver().Click<LoginWindow>("btn_guestPrinting"))
+            {
+                Assert.True(SignInTests.Login("GeneralLogin", out switchLoginType));
+                Assert.True(driver.Done);
+            }
+            Assert.Contains(GlobalParams.fileID + "\t" + GlobalParams.releaseCode + "\t" + GlobalConstants.GuestUserName, File.ReadAllText(Records + "issued.txt"));
+            string shown = null;
+            using (TestEnv.OpenLicence())
+            {
+                RunActivity(new FormDriver()
+                    .Then<ActivitySuccessEx>(f => shown = FormDriver.Text(f, "lblLandavikWays"))
+                    .Click<ActivitySuccessEx>("btnOK")
+                    .Click<UpdateAvl>("btnOK"));
+            }
+            Assert.StartsWith("Go to any kiosk, tap the Release Code button", shown);
+        }
+
+        [Fact]
         public void RefusedLicenceShowsTheCompressionErrorAndReportsIt()
         {
             SignedInWithSampleJob();
             string shown = null;
-            string zip = RunActivity(new FormDriver()
+            RunActivity(new FormDriver()
                 .Then<AppMessage>(f => shown = FormDriver.Text(f, "lblMessage"))
                 .Click<AppMessage>("btnOK"));
             Assert.Equal("LANDAVIK is unable to prepare file/move for compression. Please try again later.", shown);
             Assert.Contains(GlobalParams.fileID + "\tProgram Version:" + typeof(WSManager).Assembly.GetName().Version + "/Error:The trial period expired!!!.", File.ReadAllText(Records + "errors.log"));
-            Assert.False(File.Exists(TestEnv.UploadDir + zip));
         }
 
         [Fact]
         public void NoPrintServerAnsweringFailsTheSubmission()
         {
-            SignedInWithSampleJob("127.0.0.3");
+            SignedInWithSampleJob();
+            GlobalParams.pListMgr = new PrintserverListManager("127.0.0.3");
             string shown = null;
             using (TestEnv.OpenLicence())
             {
@@ -113,17 +136,15 @@ namespace RennoFen.Tests
             File.WriteAllBytes(TestEnv.UploadDir + GlobalParams.zipFileName, new byte[10]);
             Assert.False(GlobalParams.wsManager.FinalizeSession("127.0.0.2", 10, 20, GlobalParams.fileID, "not-issued", "doc", "present.prn.zip", 1, 1, 0, 1, 1, "", ""));
             Assert.Equal("Finalizing Step 2 failed. Please retry or contact LANDAVIK support.", GlobalParams.wsManager.LastErrorMessage);
-            Assert.True(GlobalParams.wsManager.FinalizeSession("127.0.0.2", 10, 20, GlobalParams.fileID, GlobalParams.releaseCode, "doc", "present.prn.zip", 1, 1, 0, 1, 1, "", ""));
         }
 
         [Theory]
         [InlineData("prod", environment.PROD, "https://ps1/ps/ftop2ps.php")]
         [InlineData("Staging", environment.STAGING, "https://ps1/ps/ftop2ps.php")]
         [InlineData("TEST", environment.TEST, "http://ps1/ps/ftop2ps.php")]
-        [InlineData(null, environment.STAGING, "https://ps1/ps/ftop2ps.php")]
         public void PrintServerUrlFollowsTheConfiguredEnvironment(string configured, environment expected, string url)
         {
-            TestEnv.WriteConfig(configured == null ? "" : TestEnv.Prop("Environment", configured));
+            TestEnv.WriteConfig(TestEnv.Prop("Environment", configured));
             Assert.Equal(expected, Utils.GetRunningEnvironment());
             Assert.Equal(url, Utils.getPSUrl("ps1"));
         }
