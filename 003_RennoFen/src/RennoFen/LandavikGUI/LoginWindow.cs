@@ -166,7 +166,7 @@ namespace RennoFen.LandavikGUI
         /// check if user has entered any value besides the pre-defined value, if not return null so 
         /// no further processing happens and the control remains on this pg
         /// </summary>
-        private string ProcessUserId(string userId)
+        internal static string ProcessUserId(string userId)
         {
             try
             {

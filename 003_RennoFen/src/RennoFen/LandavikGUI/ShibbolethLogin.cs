@@ -33,9 +33,9 @@ namespace RennoFen.LandavikGUI
             // already holds an '@', which makes it no valid user name.
             if (userId != string.Empty && !LoginWindow.IsValidEmailAddress(userId))
             {
-                userId = userId.Contains("@") ? string.Empty : userId + "@" + LandavikConfig.GetTagValue("UniversityDomain");
+                userId = LoginWindow.ProcessUserId(userId);
             }
-            if (userId == string.Empty)
+            if (string.IsNullOrEmpty(userId))
             {
                 LandavikMessageBox.Show(this, "Please enter a valid User Name.", LandavikMessageBox.MessageType.Error);
                 txtEmail.Focus();
