@@ -1,6 +1,8 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using System.Text;
 using Xunit;
 
 namespace RennoFen.Tests
@@ -43,11 +45,10 @@ namespace RennoFen.Tests
                     if (!program.HasExited) program.Kill();
                 }
             }
-            using (StreamReader reader = new StreamReader(File.OpenRead(log)))
-            {
-                reader.BaseStream.Seek(before, SeekOrigin.Begin);
-                return reader.ReadToEnd();
-            }
+            // At its size limit the log rolls: this run's lines then begin in the rolled file.
+            byte[] added = File.ReadAllBytes(log);
+            if (added.Length < before) added = File.ReadAllBytes(log + ".1").Concat(added).ToArray();
+            return Encoding.UTF8.GetString(added, (int)before, added.Length - (int)before);
         }
 
         static int Xdotool(string arguments)
