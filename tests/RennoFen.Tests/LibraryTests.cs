@@ -78,8 +78,7 @@ namespace RennoFen.Tests
             string line = "logger test " + Guid.NewGuid();
             Assert.Equal("DEBUG", LevelInFreshDomain("TRUE", line));
             Assert.Equal("INFO", LevelInFreshDomain("true", "other"));
-            string log = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"c:\landavik\bin\uploader.log");
-            Assert.Contains(line, File.ReadAllText(log));
+            Assert.Contains(line, File.ReadAllText(TestEnv.UploaderLog));
         }
     }
 

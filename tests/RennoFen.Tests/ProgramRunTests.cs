@@ -1,8 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using System.Linq;
-using System.Text;
 using Xunit;
 
 namespace RennoFen.Tests
@@ -13,8 +11,7 @@ namespace RennoFen.Tests
     /// </summary>
     public class ProgramRunTests
     {
-        const string ErrorsLog = "/tmp/rennofen-stand-ins/errors.log";
-        static readonly string UploaderLog = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"c:\landavik\bin\uploader.log");
+        const string ErrorsLog = TestEnv.Records + "errors.log";
 
         /// <summary>
         /// Starts the program on the job (none when null), waits until a window showing the text
@@ -23,7 +20,7 @@ namespace RennoFen.Tests
         /// </summary>
         static string Run(string folder, string job, string shown, string key, string log)
         {
-            long before = File.Exists(log) ? new FileInfo(log).Length : 0;
+            long before = TestEnv.Length(log);
             ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + typeof(Program).Assembly.Location + "\"" + (job == null ? "" : " \"" + job + "\""));
             start.WorkingDirectory = folder;
             start.UseShellExecute = false;
@@ -45,10 +42,7 @@ namespace RennoFen.Tests
                     if (!program.HasExited) program.Kill();
                 }
             }
-            // At its size limit the log rolls: this run's lines then begin in the rolled file.
-            byte[] added = File.ReadAllBytes(log);
-            if (added.Length < before) added = File.ReadAllBytes(log + ".1").Concat(added).ToArray();
-            return Encoding.UTF8.GetString(added, (int)before, added.Length - (int)before);
+            return TestEnv.WrittenSince(log, before);
         }
 
         static int Xdotool(string arguments)
@@ -66,7 +60,7 @@ namespace RennoFen.Tests
         public void WithoutConfigTheErrorIsShownAndLogged()
         {
             string job = TestEnv.SampleJob("0001");
-            string logged = Run(Path.GetDirectoryName(job), job, "^Program could not locate the configuration file", "Return", UploaderLog);
+            string logged = Run(Path.GetDirectoryName(job), job, "^Program could not locate the configuration file", "Return", TestEnv.UploaderLog);
             Assert.Contains("ERROR Program could not locate the configuration file.", logged);
         }
 
@@ -102,7 +96,7 @@ namespace RennoFen.Tests
             string job = Configured("0001", environment);
             string folder = Path.GetDirectoryName(job);
             // InitialScreen's details start with the document name.
-            Run(folder, job, "^Sample Report.docx", "Escape", UploaderLog);
+            Run(folder, job, "^Sample Report.docx", "Escape", TestEnv.UploaderLog);
             Assert.Equal(kept, File.Exists(job));
             Assert.Equal(kept, File.Exists(Path.Combine(folder, "DSF0001.tmp")));
         }

@@ -16,7 +16,6 @@ namespace RennoFen.Tests
     public class SignInTests
     {
         public const string User = "student@university.example";
-        const string Records = "/tmp/rennofen-stand-ins/";
         static readonly string Settings = "<UniversityDomain>university.example</UniversityDomain><UserSettings><DefaultShibLogin>False</DefaultShibLogin></UserSettings>";
 
         internal static void Configure(bool studentPC = false)
@@ -35,7 +34,7 @@ namespace RennoFen.Tests
             Assert.Equal("127.0.0.2", reply.printServerList);
             Assert.True(reply.updateAvailable);
             Assert.Matches("^[0-9]{6}$", reply.releaseCode);
-            Assert.Contains(reply.fileID + "\t" + reply.releaseCode + "\t" + User, File.ReadAllText(Records + "issued.txt"));
+            Assert.Contains(reply.fileID + "\t" + reply.releaseCode + "\t" + User, File.ReadAllText(TestEnv.Records + "issued.txt"));
 
             reply = GlobalParams.wsManager.GenereateID(User, "wrong");
             Assert.False(reply.success);
@@ -43,7 +42,7 @@ namespace RennoFen.Tests
 
             string message = "test error " + Guid.NewGuid();
             GlobalParams.wsManager.ReportError(4242, message, "", "");
-            Assert.Contains("4242\tProgram Version:" + typeof(WSManager).Assembly.GetName().Version + "/Error:" + message, File.ReadAllText(Records + "errors.log"));
+            Assert.Contains("4242\tProgram Version:" + typeof(WSManager).Assembly.GetName().Version + "/Error:" + message, File.ReadAllText(TestEnv.Records + "errors.log"));
         }
 
         [Fact]
@@ -60,9 +59,10 @@ namespace RennoFen.Tests
 
                 settings["PS_TEST_DR_URL"] = "http://127.0.0.1:9";
                 WSManager down = new WSManager("1", "1", false, "os", "Letter");
+                long before = TestEnv.Length(TestEnv.UploaderLog);
                 Assert.Null(down.GenereateID(User, "secret"));
                 Assert.Equal("Unable to reach LANDAVIK servers. Please check your internet connection.", down.LastErrorMessage);
-                Assert.Contains("None of the urls were successful", File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"c:\landavik\bin\uploader.log")));
+                Assert.Contains("None of the urls were successful", TestEnv.WrittenSince(TestEnv.UploaderLog, before));
             }
             finally
             {
@@ -161,7 +161,7 @@ namespace RennoFen.Tests
                 Assert.True(driver.Done);
             }
             Assert.False(switchLoginType);
-            Assert.Contains(GlobalParams.fileID + "\t" + GlobalParams.releaseCode + "\t" + User, File.ReadAllText(Records + "issued.txt"));
+            Assert.Contains(GlobalParams.fileID + "\t" + GlobalParams.releaseCode + "\t" + User, File.ReadAllText(TestEnv.Records + "issued.txt"));
         }
     }
 }

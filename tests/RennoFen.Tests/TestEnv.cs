@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Text;
 using System.Windows.Forms;
 using Xunit;
 
@@ -16,7 +18,12 @@ namespace RennoFen.Tests
     {
         public const string ConfigFile = @"C:\Landavik\Bin\LOCA.xml";
         public const string SftpUser = "ftop";
-        public const string UploadDir = "/tmp/rennofen-stand-ins/sftp/upload/";
+        /// <summary>
+        /// The stand-ins' records (issued.txt, errors.log, jobs.log, ps.log) and uploads.
+        /// </summary>
+        public const string Records = "/tmp/rennofen-stand-ins/";
+        public const string UploadDir = Records + "sftp/upload/";
+        public static readonly string UploaderLog = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, @"c:\landavik\bin\uploader.log");
         public static readonly string KeyFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "keys", "id_rsa");
         public static readonly string OtherKeyFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "keys", "other_rsa");
 
@@ -67,6 +74,22 @@ namespace RennoFen.Tests
             string wdd = SampleJob("0001");
             File.WriteAllLines(wdd, lines);
             return wdd;
+        }
+
+        public static long Length(string log)
+        {
+            return File.Exists(log) ? new FileInfo(log).Length : 0;
+        }
+
+        /// <summary>
+        /// What was written to the log since it had the given length.
+        /// </summary>
+        public static string WrittenSince(string log, long before)
+        {
+            // At its size limit the log rolls: the lines since then begin in the rolled file.
+            byte[] added = File.ReadAllBytes(log);
+            if (added.Length < before) added = File.ReadAllBytes(log + ".1").Concat(added).ToArray();
+            return Encoding.UTF8.GetString(added, (int)before, added.Length - (int)before);
         }
 
         public static string TempFile(string name, int size)

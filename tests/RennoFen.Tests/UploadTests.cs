@@ -16,8 +16,6 @@ namespace RennoFen.Tests
     /// </summary>
     public class UploadTests
     {
-        const string Records = "/tmp/rennofen-stand-ins/";
-
         /// <summary>
         /// Analyses the sample job as LoadingScreen does and signs in through the Authentication
         /// form as Program does.
@@ -68,8 +66,8 @@ namespace RennoFen.Tests
                 gz.CopyTo(unzipped);
             }
             Assert.Equal(File.ReadAllBytes(GlobalParams.wddFileName), unzipped.ToArray());
-            Assert.Contains(zip + "\t" + GlobalParams.sizeAfterCompression + "\tTrue", File.ReadAllText(Records + "ps.log"));
-            Assert.Contains(GlobalParams.fileID + "\t" + GlobalParams.releaseCode + "\t127.0.0.2\t" + zip + "\tSample Report.docx", File.ReadAllText(Records + "jobs.log"));
+            Assert.Contains(zip + "\t" + GlobalParams.sizeAfterCompression + "\tTrue", File.ReadAllText(TestEnv.Records + "ps.log"));
+            Assert.Contains(GlobalParams.fileID + "\t" + GlobalParams.releaseCode + "\t127.0.0.2\t" + zip + "\tSample Report.docx", File.ReadAllText(TestEnv.Records + "jobs.log"));
         }
 
         [Fact]
@@ -82,7 +80,7 @@ namespace RennoFen.Tests
                 Assert.True(SignInTests.Login("GeneralLogin", out switchLoginType));
                 Assert.True(driver.Done);
             }
-            Assert.Contains(GlobalParams.fileID + "\t" + GlobalParams.releaseCode + "\t" + GlobalConstants.GuestUserName, File.ReadAllText(Records + "issued.txt"));
+            Assert.Contains(GlobalParams.fileID + "\t" + GlobalParams.releaseCode + "\t" + GlobalConstants.GuestUserName, File.ReadAllText(TestEnv.Records + "issued.txt"));
             string shown = null;
             using (TestEnv.OpenLicence())
             {
@@ -103,7 +101,7 @@ namespace RennoFen.Tests
                 .Then<AppMessage>(f => shown = FormDriver.Text(f, "lblMessage"))
                 .Click<AppMessage>("btnOK"));
             Assert.Equal("LANDAVIK is unable to prepare file/move for compression. Please try again later.", shown);
-            Assert.Contains(GlobalParams.fileID + "\tProgram Version:" + typeof(WSManager).Assembly.GetName().Version + "/Error:The trial period expired!!!.", File.ReadAllText(Records + "errors.log"));
+            Assert.Contains(GlobalParams.fileID + "\tProgram Version:" + typeof(WSManager).Assembly.GetName().Version + "/Error:The trial period expired!!!.", File.ReadAllText(TestEnv.Records + "errors.log"));
         }
 
         [Fact]
@@ -119,7 +117,7 @@ namespace RennoFen.Tests
                     .Click<AppMessage>("btnOK"));
             }
             Assert.Equal("Printjob submission failed ! Please retry or contact LANDAVIK support.", shown);
-            Assert.Contains(GlobalParams.fileID + "\tProgram Version:" + typeof(WSManager).Assembly.GetName().Version + "/Error:Print submission failed", File.ReadAllText(Records + "errors.log"));
+            Assert.Contains(GlobalParams.fileID + "\tProgram Version:" + typeof(WSManager).Assembly.GetName().Version + "/Error:Print submission failed", File.ReadAllText(TestEnv.Records + "errors.log"));
         }
 
         [Fact]
