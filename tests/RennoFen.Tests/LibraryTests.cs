@@ -16,7 +16,7 @@ namespace RennoFen.Tests
         [Fact]
         public void ReadsPropertiesLabelsAndTagsWithDefaults()
         {
-            TestEnv.WriteConfig(TestEnv.Prop("Environment", "TEST"), "<Labels><Label id=\"UsernameLabel\">NetID:</Label></Labels><UniversityDomain>university.example</UniversityDomain>");
+            TestEnv.WriteConfig("<!-- site settings -->" + TestEnv.Prop("Environment", "TEST"), "<Labels><!-- login --><Label id=\"UsernameLabel\">NetID:</Label></Labels><UniversityDomain>university.example</UniversityDomain>");
             bool found = false;
             Assert.Equal("TEST", LandavikConfig.GetProperty("Environment", "STAGING", ref found));
             Assert.True(found);
@@ -154,6 +154,7 @@ namespace RennoFen.Tests
                 Assert.False(sftp.Connect("127.0.0.1", 2222, TestEnv.SftpUser, TestEnv.OtherKeyFile));
                 Assert.False(sftp.IsConnected);
                 Assert.Contains("Authentication failed", sftp.LastErrorMessage);
+                Assert.False(sftp.Connect("127.0.0.1", 2222, TestEnv.SftpUser, TestEnv.KeyFile + ".missing"));
             }
         }
 
@@ -175,29 +176,41 @@ namespace RennoFen.Tests
             }
         }
 
+        /// <summary>
+        /// Breaks the upload once at 40% and returns the size the server held then.
+        /// </summary>
+        static long BreakOnce(SFTP sftp, string name)
+        {
+            bool broken = false;
+            long sizeAtBreak = 0;
+            sftp.OnProgressUpdate += (sender, args) =>
+            {
+                if (!broken && args.PercentDone >= 40)
+                {
+                    broken = true;
+                    sizeAtBreak = new FileInfo(TestEnv.UploadDir + name).Length;
+                    sftp.Disconnect();
+                }
+            };
+            Assert.True(sftp.UploadFile(Upload(name, 300000), "upload/" + name));
+            Assert.True(broken);
+            return sizeAtBreak;
+        }
+
         [Fact]
         public void BrokenUploadIsResumedFromTheSizeOnTheServer()
         {
             using (TestEnv.OpenLicence())
             {
-                string local = Upload("resume.bin", 300000);
                 SFTP sftp = new SFTP();
-                bool broken = false;
-                long sizeAtBreak = 0;
-                sftp.OnProgressUpdate += (sender, args) =>
-                {
-                    if (!broken && args.PercentDone >= 40)
-                    {
-                        broken = true;
-                        sizeAtBreak = new FileInfo(TestEnv.UploadDir + "resume.bin").Length;
-                        sftp.Disconnect();
-                    }
-                };
                 Assert.True(sftp.ConnectX("127.0.0.1", 2222, TestEnv.SftpUser, File.ReadAllText(TestEnv.KeyFile)));
-                Assert.True(sftp.UploadFile(local, "upload/resume.bin"));
-                Assert.True(broken);
-                Assert.InRange(sizeAtBreak, 100000, 200000);
-                Assert.Equal(File.ReadAllBytes(local), File.ReadAllBytes(TestEnv.UploadDir + "resume.bin"));
+                Assert.InRange(BreakOnce(sftp, "resume.bin"), 100000, 200000);
+                Assert.Equal(File.ReadAllBytes(Path.Combine(Path.GetTempPath(), "resume.bin")), File.ReadAllBytes(TestEnv.UploadDir + "resume.bin"));
+
+                SFTP byPassword = new SFTP();
+                Assert.True(byPassword.ConnectUsingPassword("127.0.0.1", 2222, TestEnv.SftpUser, "ftop-password"));
+                BreakOnce(byPassword, "resume-pw.bin");
+                Assert.Equal(File.ReadAllBytes(Path.Combine(Path.GetTempPath(), "resume-pw.bin")), File.ReadAllBytes(TestEnv.UploadDir + "resume-pw.bin"));
             }
         }
     }
@@ -216,6 +229,7 @@ namespace RennoFen.Tests
                 Assert.True(sftp.UploadFile(local, "upload/wepa.bin"));
                 sftp.Disconnect();
                 Assert.Equal(File.ReadAllBytes(local), File.ReadAllBytes(TestEnv.UploadDir + "wepa.bin"));
+                Assert.False(new WEPAsftp().Connect("127.0.0.1", 2222, TestEnv.SftpUser, TestEnv.KeyFile + ".missing"));
             }
         }
     }

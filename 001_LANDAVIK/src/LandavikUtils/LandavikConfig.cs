@@ -52,8 +52,7 @@ namespace LANDAVIK.LandavikUtils
         /// <returns></returns>
         private static string GetNodeValue(string nodeName, string id, string defaultValue, ref bool IsValueExisting)
         {
-            // Any failure, such as a child without an id attribute or a bad file, is swallowed and
-            // the default is returned.
+            // Any failure, such as a bad file, is swallowed and the default is returned.
             try
             {
                 if (IsConfigFileExists())
@@ -70,9 +69,9 @@ namespace LANDAVIK.LandavikUtils
                         for (int i = 0; i < parentNode.ChildNodes.Count; i++)
                         {
                             XmlNode node = parentNode.ChildNodes[i];
-                            // A child without an id attribute, or a comment or text node, throws
-                            // here and ends the whole search in the catch.
-                            string attrValue = node.Attributes["id"].Value;
+                            // A child without an id attribute, or a comment or text node, is
+                            // passed over.
+                            string attrValue = node.Attributes?["id"]?.Value;
 
                             // Matching is case-sensitive and the first matching child wins when
                             // ids repeat.

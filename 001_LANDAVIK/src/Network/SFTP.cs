@@ -23,12 +23,13 @@ namespace Landavik.Network
         }
 
         /// <summary>
-        /// Set by each connect call and reused by ResumeUpload; password logins do not update them,
-        /// so resume after a password login uses older key details.
+        /// Set by each connect call and reused by ResumeUpload; _password is set only by a password
+        /// login, so resume signs in the same way as the last connect.
         /// </summary>
         string _serverName = string.Empty;
         string _username = string.Empty;
         string _privKey = string.Empty;
+        string _password = null;
         int _port = 0;
 
         public SFTP()
@@ -63,6 +64,7 @@ namespace Landavik.Network
                     Utils.m_appLogger.Info("Connection successful");
                     SshKey key = new SshKey();
                     String privKey = key.LoadText(PrivateKeyFile);
+                    success = privKey != null;
                     if (privKey != null)
                     {
                         Utils.m_appLogger.Info("Loading key private key from string.");
@@ -87,6 +89,7 @@ namespace Landavik.Network
             // Stores the key text, not the path, so ResumeUpload can call ConnectX with it; this
             // reads the file a second time.
             _privKey = new SshKey().LoadText(PrivateKeyFile);
+            _password = null;
             _port = port;
             Utils.m_appLogger.Info("returning from Connect");
             return success;
@@ -119,6 +122,7 @@ namespace Landavik.Network
                 {
                     Utils.m_appLogger.Info("Connection successful");
                     SshKey key = new SshKey();
+                    success = privKey != null;
                     if (privKey != null)
                     {
                         Utils.m_appLogger.Info("Loading key private key from string.");
@@ -138,6 +142,7 @@ namespace Landavik.Network
             _serverName = servername;
             _username = username;
             _privKey = privKey;
+            _password = null;
             _port = port;
             Utils.m_appLogger.Info("returning from ConnectX");
             return success;
@@ -145,8 +150,8 @@ namespace Landavik.Network
 
 
         /// <summary>
-        /// Sets no fields used by resume, so a retry after a password login reconnects with key
-        /// details from an earlier call.
+        /// Keeps the server and password, so a retry after a password login signs in again by
+        /// password.
         /// </summary>
         public bool ConnectUsingPassword(string servername, int port, string username, string password)
         {
@@ -170,6 +175,10 @@ namespace Landavik.Network
                 }
             }
             LastErrorMessage = sftp.LastErrorText;
+            _serverName = servername;
+            _username = username;
+            _password = password;
+            _port = port;
             return success;
         }
         
@@ -244,9 +253,12 @@ namespace Landavik.Network
             if(!sftp.IsConnected)
             {
                 Utils.m_appLogger.Info("Calling ConnectX");
-                // The ConnectX result is ignored; the IsConnected check below decides whether the
+                // The reconnect result is ignored; the IsConnected check below decides whether the
                 // resume runs.
-                ConnectX(_serverName, _port, _username, _privKey);
+                if (_password != null)
+                    ConnectUsingPassword(_serverName, _port, _username, _password);
+                else
+                    ConnectX(_serverName, _port, _username, _privKey);
                 success = sftp.InitializeSftp();
                 Utils.m_appLogger.Info("Result of InitializeSftp() =" + success);
             }

@@ -41,8 +41,8 @@ namespace Landavik.SFTP
                 {
                     SshKey key = new SshKey();
                     String privKey = key.LoadText(PrivateKeyFile);
-                    // If the key file can't be read, success stays true from the connect, so true
-                    // can come back without authentication.
+                    // A key file that can't be read fails the connect, as no authentication ran.
+                    success = privKey != null;
                     if (privKey != null)
                     {
                         success = key.FromOpenSshPrivateKey(privKey);
@@ -79,8 +79,8 @@ namespace Landavik.SFTP
                 if (success == true)
                 {
                     SshKey key = new SshKey();
-                    // A null key skips authentication and returns the connect result, which may be
-                    // true.
+                    // A null key skips authentication and fails the connect.
+                    success = privKey != null;
                     if (privKey != null)
                     {
                         success = key.FromOpenSshPrivateKey(privKey);
