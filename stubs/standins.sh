@@ -1,6 +1,7 @@
 #!/bin/bash
 # Starts or stops the stand-ins the uploader and its tests talk to:
-#   Debian's sshd, the SFTP server: 127.0.0.2:22 and 127.0.0.1:2222, user "ftop", key stubs/sshd/authorized_keys
+#   Debian's sshd, the SFTP server: 127.0.0.2:22 and 127.0.0.1:2222, user "ftop", key stubs/sshd/authorized_keys;
+#   on 127.0.0.4:22 it signs in but refuses every upload (read-only), a print server whose uploads fail
 #   stubs/ftopserver.py, the main server (127.0.0.1:8080, DR 127.0.0.1:8081) and print server (127.0.0.2:80)
 # Runs as root: it adds the SFTP user and binds ports 22 and 80. Records and uploads go to $RENNOFEN_RUN.
 set -e
@@ -24,6 +25,7 @@ start)
     cat > "$run/sshd_config" <<CONF
 ListenAddress 127.0.0.2:22
 ListenAddress 127.0.0.1:2222
+ListenAddress 127.0.0.4:22
 HostKey $run/ssh_host_rsa_key
 AuthorizedKeysFile $run/authorized_keys
 PidFile $run/sshd.pid
@@ -33,6 +35,8 @@ PasswordAuthentication yes
 AllowUsers ftop
 Subsystem sftp internal-sftp
 ForceCommand internal-sftp
+Match LocalAddress 127.0.0.4
+    ForceCommand internal-sftp -R
 CONF
     /usr/sbin/sshd -f "$run/sshd_config" -E "$run/sshd.log"
     python3 "$here/ftopserver.py" --data "$run" --upload "$run/sftp/upload" $SERVER_ARGS >"$run/server.log" 2>&1 &

@@ -89,12 +89,12 @@ namespace RennoFen.Tests
         }
 
         [Fact]
-        public void PageListFormStopsTheCountAtTheLastPlainPageLine()
+        public void PageLinesWithTwoNumbersAreCountedByThePageNumber()
         {
             int pages, copies;
             bool valid;
-            Count(TestEnv.Job(Header.Concat(new[] { "(%%[Page: 1]%%) = flush", "(%%[Page: 1, 3]%%) = flush" }).ToArray()), out pages, out copies, out valid);
-            Assert.Equal(1, pages);
+            Count(TestEnv.Job(Header.Concat(Enumerable.Range(1, 3).Select(p => "(%%[Page: " + p + ", 3]%%) = flush")).ToArray()), out pages, out copies, out valid);
+            Assert.Equal(2, pages);
         }
 
         [Fact]
@@ -104,6 +104,7 @@ namespace RennoFen.Tests
             Assert.True(Utils.IsPrintJobEmpty(blank));
             Assert.False(Utils.IsPrintJobEmpty(TestEnv.SampleJob("0001")));
             WithoutFindstr(() => Assert.False(Utils.IsPrintJobEmpty(blank)));
+            Assert.False(Utils.IsPrintJobEmpty(TestEnv.Job("\u001bE\u001b&l1X", "Page one of a PCL job", "\u001bE")));
         }
 
         [Fact]

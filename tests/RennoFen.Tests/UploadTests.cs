@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using LANDAVIK.LandavikUtils;
 using RennoFen.LandavikGUI;
@@ -49,6 +50,8 @@ namespace RennoFen.Tests
         {
             SignedInWithSampleJob();
             TestEnv.WriteConfig(TestEnv.Prop("Environment", "TEST") + TestEnv.Prop("Instruction1", "Go to a kiosk."));
+            // The first print server signs in but refuses the upload; the job goes to the next one.
+            GlobalParams.pListMgr = new PrintserverListManager("127.0.0.4^127.0.0.2");
             string shownCode = null, instruction = null;
             string zip;
             using (TestEnv.OpenLicence())
@@ -134,6 +137,12 @@ namespace RennoFen.Tests
             File.WriteAllBytes(TestEnv.UploadDir + GlobalParams.zipFileName, new byte[10]);
             Assert.False(GlobalParams.wsManager.FinalizeSession("127.0.0.2", 10, 20, GlobalParams.fileID, "not-issued", "doc", "present.prn.zip", 1, 1, 0, 1, 1, "", ""));
             Assert.Equal("Finalizing Step 2 failed. Please retry or contact LANDAVIK support.", GlobalParams.wsManager.LastErrorMessage);
+
+            // The main server's stored URL no longer answers when the failure is reported.
+            typeof(WSManager).GetField("_webserviceUrl", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(GlobalParams.wsManager, "http://127.0.0.1:9/FTOP-WS/FtopWSService");
+            PrintJobsDetails.uploadedPrintServer = "127.0.0.3";
+            Assert.False(GlobalParams.wsManager.FinalizeSession("127.0.0.3", 10, 20, GlobalParams.fileID, GlobalParams.releaseCode, "doc", "present.prn.zip", 1, 1, 0, 1, 1, "", ""));
+            Assert.Equal("Finalizing Step 1 failed. Please retry or contact LANDAVIK support.", GlobalParams.wsManager.LastErrorMessage);
         }
 
         [Theory]

@@ -37,7 +37,7 @@ namespace RennoFen {
 
                             // Convert.ToBoolean throws unless the tag holds "True" or "False" in
                             // any case (or is null, which gives false); a throw ends up in the
-                            // empty catch below and the app exits silently.
+                            // catch below, which logs it and cleans up.
                             bool defaultShibLogin = Convert.ToBoolean(LANDAVIK.LandavikUtils.LandavikConfig.GetTagValue("DefaultShibLogin"));
                             bool switchLoginType = false;
 
@@ -69,7 +69,9 @@ namespace RennoFen {
                     LANDAVIK.LandavikUtils.Utils.m_appLogger.Info("Program.cs>Main()>return from InitialScreen is a success");
                     LANDAVIK.LandavikUtils.Utils.cleanUpAndStopApplication();
                 }
-                catch {
+                catch (Exception exp) {
+                    LANDAVIK.LandavikUtils.Utils.m_appLogger.Fatal(exp.Message + exp.StackTrace);
+                    LANDAVIK.LandavikUtils.Utils.cleanUpAndStopApplication();
                 }
             }
         }
@@ -138,6 +140,7 @@ namespace RennoFen {
         private static bool Authenticate(string email, string password, bool rememberMe) {
             LandavikGUI.Authentication authentication = new LandavikGUI.Authentication(email, password, rememberMe);
             DialogResult result = authentication.ShowDialog();
+            authentication.Dispose();
             if (result == DialogResult.OK) {
                 return true;
             }

@@ -173,7 +173,7 @@ namespace LANDAVIK.LandavikUtils
             {   m_appLogger.Info("Creating zipfile");
                 GZipStream zipFile =
                     new GZipStream(new FileStream
-                        (GlobalParams.zipFilePath, FileMode.OpenOrCreate), CompressionMode.Compress);
+                        (GlobalParams.zipFilePath, FileMode.Create), CompressionMode.Compress);
                 m_appLogger.Info("Starting compression");
                 if (zipFile != null)
                 {
@@ -276,8 +276,7 @@ namespace LANDAVIK.LandavikUtils
             string TotalNumPagesStrEnd1 = "]%%)";
             // The page count is taken from the text between "(%%[Page:" (9 characters) and "]%%)".
             // For "(%%[Page: 5]%%)" the close is at index 11, so length 2 gives " 5", which is 5.
-            // The "1, 3" form makes Convert.ToInt32 throw, and the catch below leaves the counts
-            // as parsed so far.
+            // In the "1, 3" form the page number is the one before the comma.
             Regex pgsMatch = new Regex(@"^\(%%\[Page:"); // there are two fll patterns for total number of pages line in wddFile 
             // 1. (%%[Page: 1, 3]%%) 2. (%%[Page: 1]%%)
 
@@ -316,7 +315,7 @@ namespace LANDAVIK.LandavikUtils
                                 int indexof = line.IndexOf(TotalNumPagesStrEnd1);
                                 int len = indexof - TotalNumPagesStrBegin.Length;
                                 string pgnum = line.Substring(TotalNumPagesStrBegin.Length, len).Trim();
-                                numPages = Convert.ToInt32(pgnum);
+                                numPages = Convert.ToInt32(pgnum.Split(',')[0]);
                             }
 
                             // The first PageSize line that does not name the locale's paper size
@@ -404,7 +403,7 @@ namespace LANDAVIK.LandavikUtils
                             int indexof = line.IndexOf(TotalNumPagesStrEnd1);
                             int len = indexof - TotalNumPagesStrBegin.Length;
                             string pgnum = line.Substring(TotalNumPagesStrBegin.Length, len).Trim();
-                            numPages = Convert.ToInt32(pgnum);
+                            numPages = Convert.ToInt32(pgnum.Split(',')[0]);
                         }
 
                         Match matchPaper = printPaperSizeBegin.Match(line);
@@ -581,9 +580,9 @@ namespace LANDAVIK.LandavikUtils
                     result = reader.ReadLine();
                 }
 
-                // Reached when every page was blank, or when findstr found no matching lines at
-                // all.
-                return true;
+                // Reached when every page was blank; a job in which findstr found no matching lines
+                // at all has no page setup to judge and is not empty.
+                return results.Length > 0;
             }
             catch (Exception ex)
             {

@@ -316,8 +316,15 @@ namespace LANDAVIK.LandavikUtils
             }
             else
             {
+                try
+                {
                             oWS.Url = _webserviceUrl;
                             oWS.reportError((int)fileID, errorMessage, reserved1, reserved2);
+                }
+                catch (System.Exception exp)
+                {
+                    _stackTrace = exp.Message;
+                }
             }
         }
         #endregion

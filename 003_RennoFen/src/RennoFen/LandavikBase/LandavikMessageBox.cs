@@ -13,6 +13,7 @@ namespace RennoFen.LandavikBase
             frmMsBox.ShowInTaskbar = false;
             // ShowDialog blocks until the user closes the box.
             frmMsBox.ShowDialog();
+            frmMsBox.Dispose();
         }
         public static void Show(Form parent, string message, MessageType messageType)
         {
@@ -21,11 +22,11 @@ namespace RennoFen.LandavikBase
             frmMsBox.ShowInTaskbar = false;
 
             frmMsBox.ShowDialog();
+            frmMsBox.Dispose();
         }
 
         /// <summary>
-        /// This reports the error to the service before showing the dialog, and the report call may
-        /// throw when a stored URL fails.
+        /// This reports the error to the service before showing the dialog.
         /// </summary>
         public static void Show(Form parent, string message, MessageType messageType, string errorReport,long errorfileID)
         {
@@ -36,6 +37,7 @@ namespace RennoFen.LandavikBase
             frmMsBox.StartPosition = FormStartPosition.CenterScreen;
 
             frmMsBox.ShowDialog();
+            frmMsBox.Dispose();
 
         }
 

@@ -558,6 +558,7 @@ namespace RennoFen.LandavikGUI
                         , LandavikMessageBox.MessageType.Error, exp.Message + exp.StackTrace, GlobalParams.fileID });
                     Utils.m_appLogger.Error("Unable to prepare file/move for compression" + exp.Message);
                     returnValue = false;
+                    UpdateStatus(ActivityType.PrepareFilesForprint, StatusType.Status, Properties.Resources.Error);
                     return returnValue;
                 }
 
@@ -597,9 +598,8 @@ namespace RennoFen.LandavikGUI
                 Utils.m_appLogger.Error(zip.GetErrorMessage());
             }
 
-            // The status icon is chosen from the final result, so every path through this method,
-            // including the early return above, is expected to leave the bar in place; the early
-            // return skips this update.
+            // The status icon is chosen from the final result; the early return above sets the
+            // error icon itself.
             UpdateStatus(ActivityType.PrepareFilesForprint, StatusType.Status, returnValue ? Properties.Resources.check : Properties.Resources.Error);
 
             Utils.m_appLogger.Info("CreateZipFile return value: " + returnValue.ToString());
@@ -669,6 +669,9 @@ namespace RennoFen.LandavikGUI
                             break;
                         }
                         counter = 0;
+                        // A session still open on the previous server is closed, so the new server
+                        // gets its own connection.
+                        if (sftp.IsConnected) sftp.Disconnect();
 						// Each server gets up to "attempts" tries; the counter is reset for every
 						// new server. With the default of 3 and two servers in the list, at most 6
 						// connect-and-upload tries are made before the list runs out.
@@ -678,8 +681,8 @@ namespace RennoFen.LandavikGUI
                         	LANDAVIK.LandavikUtils.PrintJobsDetails.uploadedPrintServer = printServer;
                         	Utils.m_appLogger.Info("Trying to connect to server:"+LANDAVIK.LandavikUtils.PrintJobsDetails.uploadedPrintServer + " attempt #" + counter);
                         	// An existing connection is reused rather than reconnected, so a
-                        	// session opened on one server stays in use on later tries. Port 22
-                        	// and key authentication with the embedded RSA key are fixed here.
+                        	// session opened on this server stays in use on its later tries. Port
+                        	// 22 and key authentication with the embedded RSA key are fixed here.
                         	if (sftp.IsConnected || sftp.ConnectX(LANDAVIK.LandavikUtils.PrintJobsDetails.uploadedPrintServer, 22, GlobalConstants.sftpUser, rsaKey))
                         	{
                             	// The assignment inside the condition is what ends both loops:
@@ -702,8 +705,8 @@ namespace RennoFen.LandavikGUI
 						}
                     }
 
-                    // Disconnect runs once, after all servers and tries are done, because a
-                    // connection is reused across tries.
+                    // Disconnect runs again after all servers and tries are done, because a
+                    // connection is reused across a server's tries.
                     if (sftp.IsConnected) sftp.Disconnect();
 
                     if (returnValue == false)
@@ -804,7 +807,7 @@ namespace RennoFen.LandavikGUI
             }
 
             UpdateStatus(ActivityType.FinalizingPreparation, StatusType.Progress, 100);
-            UpdateStatus(ActivityType.FinalizingPreparation, StatusType.Status, Properties.Resources.check);
+            UpdateStatus(ActivityType.FinalizingPreparation, StatusType.Status, returnValue ? Properties.Resources.check : Properties.Resources.Error);
 
             Utils.m_appLogger.Info("Finalize return value" + returnValue.ToString());
             return returnValue;

@@ -64,10 +64,8 @@ namespace RennoFen.LandavikUtils
                 switch (LANDAVIK.LandavikUtils.GlobalParams.PSSelectionLogic)
                 {
                     case "RANDOM":
-                        // Next(n + 1) can return n, which is then moved down to n - 1. The last
-                        // entry therefore gets two chances out of n + 1: with 3 entries the odds
-                        // are 1/4, 1/4 and 2/4.
-                        nRandomIndex = rnd.Next(nPSCount + 1);
+                        // Next(n) returns 0..n-1, so each entry has the same chance.
+                        nRandomIndex = rnd.Next(nPSCount);
                         if (nRandomIndex == nPSCount) nRandomIndex--;
                         for (int i = 0; i < nRandomIndex; i++)
                             node = node.Next;
