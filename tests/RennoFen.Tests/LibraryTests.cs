@@ -177,7 +177,8 @@ namespace RennoFen.Tests
         }
 
         /// <summary>
-        /// Breaks the upload once at 40% and returns the size the server held then.
+        /// Breaks the upload once at 40%, checks that the resumed upload is whole, and returns the
+        /// size the server held at the break.
         /// </summary>
         static long BreakOnce(SFTP sftp, string name)
         {
@@ -192,8 +193,10 @@ namespace RennoFen.Tests
                     sftp.Disconnect();
                 }
             };
-            Assert.True(sftp.UploadFile(Upload(name, 300000), "upload/" + name));
+            string local = Upload(name, 300000);
+            Assert.True(sftp.UploadFile(local, "upload/" + name));
             Assert.True(broken);
+            Assert.Equal(File.ReadAllBytes(local), File.ReadAllBytes(TestEnv.UploadDir + name));
             return sizeAtBreak;
         }
 
@@ -205,12 +208,10 @@ namespace RennoFen.Tests
                 SFTP sftp = new SFTP();
                 Assert.True(sftp.ConnectX("127.0.0.1", 2222, TestEnv.SftpUser, File.ReadAllText(TestEnv.KeyFile)));
                 Assert.InRange(BreakOnce(sftp, "resume.bin"), 100000, 200000);
-                Assert.Equal(File.ReadAllBytes(Path.Combine(Path.GetTempPath(), "resume.bin")), File.ReadAllBytes(TestEnv.UploadDir + "resume.bin"));
 
                 SFTP byPassword = new SFTP();
                 Assert.True(byPassword.ConnectUsingPassword("127.0.0.1", 2222, TestEnv.SftpUser, "ftop-password"));
                 BreakOnce(byPassword, "resume-pw.bin");
-                Assert.Equal(File.ReadAllBytes(Path.Combine(Path.GetTempPath(), "resume-pw.bin")), File.ReadAllBytes(TestEnv.UploadDir + "resume-pw.bin"));
             }
         }
     }

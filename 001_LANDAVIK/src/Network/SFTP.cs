@@ -252,7 +252,7 @@ namespace Landavik.Network
             sftp.Disconnect();
             if(!sftp.IsConnected)
             {
-                Utils.m_appLogger.Info("Calling ConnectX");
+                Utils.m_appLogger.Info("Reconnecting");
                 // The reconnect result is ignored; the IsConnected check below decides whether the
                 // resume runs.
                 if (_password != null)

@@ -66,7 +66,6 @@ namespace RennoFen.LandavikUtils
                     case "RANDOM":
                         // Next(n) returns 0..n-1, so each entry has the same chance.
                         nRandomIndex = rnd.Next(nPSCount);
-                        if (nRandomIndex == nPSCount) nRandomIndex--;
                         for (int i = 0; i < nRandomIndex; i++)
                             node = node.Next;
                         sIP = node.Value;
