@@ -34,14 +34,14 @@ start)
     # working folder; the sample config is copied there once, so remembered sign-ins stay.
     work=${RENNOFEN_WORK:-/tmp/rennofen-work}
     mkdir -p "$work"
-    [ -f "$work/C:\\Landavik\\Bin\\LOCA.xml" ] || cp 003_RennoFen/sample/LOCA.xml "$work/C:\\Landavik\\Bin\\LOCA.xml"
+    [ -f "$work/C:\\Landavik\\Bin\\LOCA.xml" ] || cp RennoFen/sample/LOCA.xml "$work/C:\\Landavik\\Bin\\LOCA.xml"
     if [ -n "$2" ]; then
         job=$(realpath "$2")
     else
-        cp 003_RennoFen/sample/WDD0001.tmp 003_RennoFen/sample/DSF0001.tmp "$work/"
+        cp RennoFen/sample/WDD0001.tmp RennoFen/sample/DSF0001.tmp "$work/"
         job="$work/WDD0001.tmp"
     fi
-    exe="$top/003_RennoFen/bin/Debug/net48/RennoFen.exe"
+    exe="$top/RennoFen/bin/Debug/net48/RennoFen.exe"
     cd "$work"
     export PATH="$top/stubs:$PATH"
     if [ -n "$DISPLAY" ]; then mono "$exe" "$job"; else xvfb-run -a mono "$exe" "$job"; fi ;;
