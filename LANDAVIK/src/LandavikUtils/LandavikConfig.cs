@@ -39,8 +39,8 @@ namespace LANDAVIK.LandavikUtils
         /// <returns></returns>
         public static string GetLabel(string id, string defaultValue)
         {
-            bool IsValueIsExisting = false;
-            return GetNodeValue("Labels", id, defaultValue, ref IsValueIsExisting);
+            bool IsValueExisting = false;
+            return GetNodeValue("Labels", id, defaultValue, ref IsValueExisting);
         }
         /// <summary>
         /// Reads LOCA.xml and returns Value associated with given tag.

@@ -55,10 +55,10 @@ namespace LANDAVIK.LandavikUtils
         {
             bool IsDebugMode = false;
             bool IsValueExisting = true;
-            string m_strDebugModeStatus = LANDAVIK.LandavikUtils.LandavikConfig.GetProperty("DEBUG", "FALSE", ref IsValueExisting);
+            string strDebugModeStatus = LANDAVIK.LandavikUtils.LandavikConfig.GetProperty("DEBUG", "FALSE", ref IsValueExisting);
             // Only the exact text TRUE turns debug on; "true", a missing file or a missing key all
             // give Info level.
-            if (m_strDebugModeStatus == "TRUE")
+            if (strDebugModeStatus == "TRUE")
             {
                 IsDebugMode = true;
             }
