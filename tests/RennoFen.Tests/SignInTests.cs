@@ -29,14 +29,14 @@ namespace RennoFen.Tests
         public void GenereateIdIssuesAFileIdAndReleaseCodeOrRefusesAndErrorsAreRecorded()
         {
             Configure();
-            generateIdReply reply = GlobalParams.wsManager.GenereateID(User, "secret");
+            generateIdReply reply = GlobalParams.wsManager.GenerateID(User, "secret");
             Assert.True(reply.success);
             Assert.Equal("127.0.0.2", reply.printServerList);
             Assert.True(reply.updateAvailable);
             Assert.Matches("^[0-9]{6}$", reply.releaseCode);
             Assert.Contains(reply.fileID + "\t" + reply.releaseCode + "\t" + User, File.ReadAllText(TestEnv.Records + "issued.txt"));
 
-            reply = GlobalParams.wsManager.GenereateID(User, "wrong");
+            reply = GlobalParams.wsManager.GenerateID(User, "wrong");
             Assert.False(reply.success);
             Assert.Equal("Invalid user name or password.", reply.errorMessage);
 
@@ -54,13 +54,13 @@ namespace RennoFen.Tests
             try
             {
                 settings["PS_TEST_MAIN_URL"] = "http://127.0.0.1:9";
-                Assert.True(GlobalParams.wsManager.GenereateID(User, "secret").success);
+                Assert.True(GlobalParams.wsManager.GenerateID(User, "secret").success);
                 Assert.Equal(dr + "/FTOP-WS/FtopWSService", GlobalParams.wsManager.WSUrl);
 
                 settings["PS_TEST_DR_URL"] = "http://127.0.0.1:9";
                 WSManager down = new WSManager("1", "1", false, "os", "Letter");
                 long before = TestEnv.Length(TestEnv.UploaderLog);
-                Assert.Null(down.GenereateID(User, "secret"));
+                Assert.Null(down.GenerateID(User, "secret"));
                 Assert.Equal("Unable to reach LANDAVIK servers. Please check your internet connection.", down.LastErrorMessage);
                 Assert.Contains("None of the urls were successful", TestEnv.WrittenSince(TestEnv.UploaderLog, before));
             }

@@ -72,12 +72,12 @@ namespace LANDAVIK.LandavikUtils
         {   
             bool notused = false;
             // default behavior should be guest printing is disabled and student logon is enabled
-            bool isGuesPrintEnabled = false; 
+            bool isGuestPrintEnabled = false; 
             // get guest printing enabled value
             if((Convert.ToBoolean(LandavikConfig.GetProperty("GuestPrintingEnabled", "true", ref notused))) &&
                 !GlobalParams.IsStudentPC)
-                isGuesPrintEnabled = true;
-           return isGuesPrintEnabled;
+                isGuestPrintEnabled = true;
+           return isGuestPrintEnabled;
         }
 
 
@@ -273,7 +273,7 @@ namespace LANDAVIK.LandavikUtils
             Regex numCpsMatch = new Regex(@"%%BeginNonPPDFeature: NumCopies");
 
             string TotalNumPagesStrBegin = "(%%[Page:";
-            string TotalNumPagesStrEnd1 = "]%%)";
+            string TotalNumPagesStrEnd = "]%%)";
             // The page count is taken from the text between "(%%[Page:" (9 characters) and "]%%)".
             // For "(%%[Page: 5]%%)" the close is at index 11, so length 2 gives " 5", which is 5.
             // In the "1, 3" form the page number is the one before the comma.
@@ -281,7 +281,7 @@ namespace LANDAVIK.LandavikUtils
             // 1. (%%[Page: 1, 3]%%) 2. (%%[Page: 1]%%)
 
             //Assumes letter, if there is A4 default use of that paper size
-            string printPaperSizeTypeDefaulLetter = "%%BeginFeature: *PageSize Letter";
+            string expectedPaperSizeStr = "%%BeginFeature: *PageSize Letter";
             Regex printPaperSizeBegin = new Regex(@"%%BeginFeature: \*PageSize");
             
             // The n-up value is read from just after "MultiPage=" up to the next double quote.
@@ -312,7 +312,7 @@ namespace LANDAVIK.LandavikUtils
                             Match matchpgs = pgsMatch.Match(line);
                             if (matchpgs.Success)
                             {
-                                int indexof = line.IndexOf(TotalNumPagesStrEnd1);
+                                int indexof = line.IndexOf(TotalNumPagesStrEnd);
                                 int len = indexof - TotalNumPagesStrBegin.Length;
                                 string pgnum = line.Substring(TotalNumPagesStrBegin.Length, len).Trim();
                                 numPages = Convert.ToInt32(pgnum.Split(',')[0]);
@@ -326,7 +326,7 @@ namespace LANDAVIK.LandavikUtils
                             {
                                 if (GlobalParams.LocalePaperSize == PrintPaperSize.Letter)
                                 {
-                                    if (!line.Contains(printPaperSizeTypeDefaulLetter))
+                                    if (!line.Contains(expectedPaperSizeStr))
                                     {
                                         allowedPaperSize = false;
                                         return;
@@ -337,8 +337,8 @@ namespace LANDAVIK.LandavikUtils
                                 {
                                     // The expected string is overwritten here because it was
                                     // initialised for Letter.
-                                    printPaperSizeTypeDefaulLetter = "%%BeginFeature: *PageSize A4";
-                                    if (!line.Contains(printPaperSizeTypeDefaulLetter))
+                                    expectedPaperSizeStr = "%%BeginFeature: *PageSize A4";
+                                    if (!line.Contains(expectedPaperSizeStr))
                                     {
                                         allowedPaperSize = false;
                                         return;
@@ -347,8 +347,8 @@ namespace LANDAVIK.LandavikUtils
                                 }
                                 if (GlobalParams.LocalePaperSize == PrintPaperSize.Legal)
                                 {
-                                    printPaperSizeTypeDefaulLetter = "%%BeginFeature: *PageSize Legal";
-                                    if (!line.Contains(printPaperSizeTypeDefaulLetter))
+                                    expectedPaperSizeStr = "%%BeginFeature: *PageSize Legal";
+                                    if (!line.Contains(expectedPaperSizeStr))
                                     {
                                         allowedPaperSize = false;
                                         return;
@@ -357,8 +357,8 @@ namespace LANDAVIK.LandavikUtils
                                 }
                                 if (GlobalParams.LocalePaperSize == PrintPaperSize.A3)
                                 {
-                                    printPaperSizeTypeDefaulLetter = "%%BeginFeature: *PageSize A3";
-                                    if (!line.Contains(printPaperSizeTypeDefaulLetter))
+                                    expectedPaperSizeStr = "%%BeginFeature: *PageSize A3";
+                                    if (!line.Contains(expectedPaperSizeStr))
                                     {
                                         allowedPaperSize = false;
                                         return;
@@ -400,7 +400,7 @@ namespace LANDAVIK.LandavikUtils
                         Match matchpgs = pgsMatch.Match(line);
                         if (matchpgs.Success)
                         {
-                            int indexof = line.IndexOf(TotalNumPagesStrEnd1);
+                            int indexof = line.IndexOf(TotalNumPagesStrEnd);
                             int len = indexof - TotalNumPagesStrBegin.Length;
                             string pgnum = line.Substring(TotalNumPagesStrBegin.Length, len).Trim();
                             numPages = Convert.ToInt32(pgnum.Split(',')[0]);
@@ -411,7 +411,7 @@ namespace LANDAVIK.LandavikUtils
                         {
                             if (GlobalParams.LocalePaperSize== PrintPaperSize.Letter)
                             {
-                                if (!line.Contains(printPaperSizeTypeDefaulLetter))
+                                if (!line.Contains(expectedPaperSizeStr))
                                 {
                                     allowedPaperSize = false;
                                     return;
@@ -420,8 +420,8 @@ namespace LANDAVIK.LandavikUtils
                             }
                             if (GlobalParams.LocalePaperSize == PrintPaperSize.A4)
                             {
-                                printPaperSizeTypeDefaulLetter = "%%BeginFeature: *PageSize A4";
-                                if (!line.Contains(printPaperSizeTypeDefaulLetter))
+                                expectedPaperSizeStr = "%%BeginFeature: *PageSize A4";
+                                if (!line.Contains(expectedPaperSizeStr))
                                 {
                                     allowedPaperSize = false;
                                     return;
@@ -430,8 +430,8 @@ namespace LANDAVIK.LandavikUtils
                             }
                             if (GlobalParams.LocalePaperSize == PrintPaperSize.Legal)
                             {
-                                printPaperSizeTypeDefaulLetter = "%%BeginFeature: *PageSize Legal";
-                                if (!line.Contains(printPaperSizeTypeDefaulLetter))
+                                expectedPaperSizeStr = "%%BeginFeature: *PageSize Legal";
+                                if (!line.Contains(expectedPaperSizeStr))
                                 {
                                     allowedPaperSize = false;
                                     return;
@@ -440,8 +440,8 @@ namespace LANDAVIK.LandavikUtils
                             }
                             if (GlobalParams.LocalePaperSize == PrintPaperSize.A3)
                             {
-                                printPaperSizeTypeDefaulLetter = "%%BeginFeature: *PageSize A3";
-                                if (!line.Contains(printPaperSizeTypeDefaulLetter))
+                                expectedPaperSizeStr = "%%BeginFeature: *PageSize A3";
+                                if (!line.Contains(expectedPaperSizeStr))
                                 {
                                     allowedPaperSize = false;
                                     return;
@@ -479,10 +479,10 @@ namespace LANDAVIK.LandavikUtils
 
         public static environment GetRunningEnvironment()
         {
-            bool none = true;
+            bool found = true;
             // A missing setting defaults to STAGING. The match ignores case, and any value other
             // than staging or prod is treated as TEST.
-            string strEnv = LandavikConfig.GetProperty("Environment", "STAGING", ref none);
+            string strEnv = LandavikConfig.GetProperty("Environment", "STAGING", ref found);
             if (strEnv.ToLower() == "staging") return environment.STAGING;
             if (strEnv.ToLower() == "prod") return environment.PROD;
             return environment.TEST;
@@ -490,36 +490,35 @@ namespace LANDAVIK.LandavikUtils
         }
         public static string GetSoftwareLanguage()
         {
-            bool none = false;
-            string lang = LandavikConfig.GetProperty("Language", "English", ref none);
+            bool found = false;
+            string lang = LandavikConfig.GetProperty("Language", "English", ref found);
             // An empty configured language falls back to English.
             if (!String.IsNullOrEmpty(lang)) return lang;
             return "English";
         }
 
-        public static System.IO.Stream GetFileStream(string Path)
+        public static System.IO.Stream GetFileStream(string resourceName)
         {
             Assembly a = Assembly.GetExecutingAssembly(); // your assembly
-            // Path must be the full manifest resource name, including the default namespace and
-            // folders.
-            return a.GetManifestResourceStream(Path);
+            // resourceName must be the full manifest resource name, including the default namespace
+            // and folders.
+            return a.GetManifestResourceStream(resourceName);
             
         }
 
         public static string GetRSAKey(System.IO.Stream stream) {
             StreamReader tr = new StreamReader(stream);
-            string fileContents = tr.ReadToEnd();
-            return fileContents;
+            return tr.ReadToEnd();
         }
 
-        internal static string getPSUrl(string p)
+        internal static string getPSUrl(string printServer)
         {
             switch (GetRunningEnvironment())
             {
-                case environment.STAGING: return "https://" + p + "/ps/ftop2ps.php"; 
+                case environment.STAGING: return "https://" + printServer + "/ps/ftop2ps.php"; 
                 // Only TEST uses plain http. STAGING and PROD use https with the same path.
-                case environment.TEST: return "http://" + p + "/ps/ftop2ps.php"; 
-                case environment.PROD: return "https://" + p + "/ps/ftop2ps.php"; 
+                case environment.TEST: return "http://" + printServer + "/ps/ftop2ps.php"; 
+                case environment.PROD: return "https://" + printServer + "/ps/ftop2ps.php"; 
                 
             }
             return string.Empty;

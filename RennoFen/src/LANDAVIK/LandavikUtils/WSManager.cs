@@ -19,7 +19,7 @@ namespace LANDAVIK.LandavikUtils
         private string _paperSize = "";
         private string _webserviceUrl = "";
         private string _lastErrorMessage = "";
-        private string _stackTrace = "";
+        private string _lastExceptionMessage = "";
         #endregion
 
         #region PublicMethods
@@ -83,9 +83,9 @@ namespace LANDAVIK.LandavikUtils
         /// Webservice generateID
         /// </summary>
         /// <returns></returns>
-        public RennoFen.MainServer.generateIdReply GenereateID(string username, string password)
+        public RennoFen.MainServer.generateIdReply GenerateID(string username, string password)
         {
-            Utils.m_appLogger.Info("Inside GenereateID");
+            Utils.m_appLogger.Info("Inside GenerateID");
             Utils.m_appLogger.Debug("username=" + username);
 
             RennoFen.MainServer.FtopWSService oWS = new RennoFen.MainServer.FtopWSService();
@@ -121,7 +121,7 @@ namespace LANDAVIK.LandavikUtils
                 }
                 catch (Exception exp)
                 {
-                    _stackTrace = exp.Message;
+                    _lastExceptionMessage = exp.Message;
                     //Swicth to Disaster Recovery Server if its not
                     if (i > 2 && i < 4)
                     {
@@ -205,7 +205,7 @@ namespace LANDAVIK.LandavikUtils
 
             if (result)
             {
-                RennoFen.MainServer.FtopWSService _ws = new RennoFen.MainServer.FtopWSService();
+                RennoFen.MainServer.FtopWSService oWS = new RennoFen.MainServer.FtopWSService();
                 result = false;
 
                 // Up to three attempts, all on the same stored URL; any false or thrown result
@@ -214,14 +214,14 @@ namespace LANDAVIK.LandavikUtils
                 {
                     // This logs the URL before it is assigned below, so the first attempt shows
                     // the proxy's default URL.
-                    Utils.m_appLogger.Debug("finalize Step 2 , URL to be attempted : " + _ws.Url);
+                    Utils.m_appLogger.Debug("finalize Step 2 , URL to be attempted : " + oWS.Url);
 
                     try
                     {
-                            // This is empty unless GenereateID or ReportError succeeded earlier on
+                            // This is empty unless GenerateID or ReportError succeeded earlier on
                             // this instance.
-                            _ws.Url = _webserviceUrl;
-                            result = _ws.finalizeFileUpload(uploadedToServer, size, sizeBeforeCompression, fileID, releaseCode, zipFileName, filename, pagesprinted,
+                            oWS.Url = _webserviceUrl;
+                            result = oWS.finalizeFileUpload(uploadedToServer, size, sizeBeforeCompression, fileID, releaseCode, zipFileName, filename, pagesprinted,
                             color, duplex, numcopies, uploadSeconds, string.Empty, string.Empty);
                             if (result)
                                 break;
@@ -229,7 +229,7 @@ namespace LANDAVIK.LandavikUtils
 
                     catch (System.Exception exp)
                     {
-                        _stackTrace = exp.Message;
+                        _lastExceptionMessage = exp.Message;
                         continue;
                     }
                 }
@@ -240,7 +240,7 @@ namespace LANDAVIK.LandavikUtils
                     Utils.m_appLogger.Error("Finalizing Step 2 failed. Please retry or contact LANDAVIK support.");
                     _lastErrorMessage = "Finalizing Step 2 failed. Please retry or contact LANDAVIK support.";
 
-                    ReportError(fileID, "finalizeFileUpload failed. Possibilities:server not responding, client behind firewall. Url tried=" + _ws.Url, "", "");
+                    ReportError(fileID, "finalizeFileUpload failed. Possibilities:server not responding, client behind firewall. Url tried=" + oWS.Url, "", "");
 
                 }
             }
@@ -299,7 +299,7 @@ namespace LANDAVIK.LandavikUtils
                     }
                     catch (System.Exception exp)
                     {
-                        _stackTrace = exp.Message;
+                        _lastExceptionMessage = exp.Message;
                         if (i > 2 && i < 4)
                         {
                             strUrl = GetWebServiceUrl(true);
@@ -323,7 +323,7 @@ namespace LANDAVIK.LandavikUtils
                 }
                 catch (System.Exception exp)
                 {
-                    _stackTrace = exp.Message;
+                    _lastExceptionMessage = exp.Message;
                 }
             }
         }

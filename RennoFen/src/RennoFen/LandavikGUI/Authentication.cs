@@ -37,7 +37,7 @@ namespace RennoFen.LandavikGUI
 
         private void Authenticate()
         {
-            generateIdReply reply = GlobalParams.wsManager.GenereateID(email, password);
+            generateIdReply reply = GlobalParams.wsManager.GenerateID(email, password);
             this.Invoke((MethodInvoker)(() => Finish(reply)));
         }
 
