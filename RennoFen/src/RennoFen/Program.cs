@@ -21,10 +21,10 @@ namespace RennoFen {
                 try {
                     // Loading screen: it hides itself while it shows a rejection, which would end a
                     // modal dialog, so it runs until its check closes it.
-                    LandavikGUI.LoadingScreen load_FromObj = new LandavikGUI.LoadingScreen();
-                    Application.Run(load_FromObj);
+                    LandavikGUI.LoadingScreen loadFormObj = new LandavikGUI.LoadingScreen();
+                    Application.Run(loadFormObj);
 
-                    if (load_FromObj.IsInitializeSuccess) // loading was a success
+                    if (loadFormObj.IsInitializeSuccess) // loading was a success
                     {
                         // Initial screen declaration
                         LandavikGUI.InitialScreen infoFormObj = new LandavikGUI.InitialScreen();

@@ -501,7 +501,6 @@ namespace RennoFen.LandavikGUI
 
 			//Create a single primary zip file
 
-			string wddFileName =GlobalParams.wddFileName; 
             Utils.m_appLogger.Info("WDD File Name: "+ GlobalParams.wddFileName);
 
             UpdateStatus(ActivityType.PrepareFilesForprint, StatusType.Progress, 2);
@@ -748,7 +747,7 @@ namespace RennoFen.LandavikGUI
         private bool Finalize()
         {
             Utils.m_appLogger.Info("Inside Finalize");
-            bool returnValue = false; ;
+            bool returnValue = false;
             UpdateStatus(ActivityType.FinalizingPreparation, StatusType.Initialize, null);
             int totalPages = GlobalParams.prnDetails.Pages;
             string docName = GlobalParams.prnDetails.DocumentName;

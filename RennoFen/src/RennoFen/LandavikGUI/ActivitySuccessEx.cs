@@ -78,14 +78,14 @@ namespace RennoFen.LandavikGUI
         {
             try
             {
-                bool b =false ;
+                bool found = false;
                 // Each instruction line comes from config with "" as the default, so a missing key
                 // leaves that line blank. A failure part-way keeps the lines already set and
                 // leaves the designer text on the rest.
-                lblReleaseCodeInstruction.Text = LANDAVIK.LandavikUtils.LandavikConfig.GetProperty("Instruction1","",ref b);
-                lblLoginToRelease.Text = LANDAVIK.LandavikUtils.LandavikConfig.GetProperty("Instruction2","",ref b);
-                lblCampusCardToRelease.Text = LANDAVIK.LandavikUtils.LandavikConfig.GetProperty("Instruction3","",ref b);
-                lblConditionToRelease.Text = LANDAVIK.LandavikUtils.LandavikConfig.GetProperty("Condition","",ref b);                
+                lblReleaseCodeInstruction.Text = LANDAVIK.LandavikUtils.LandavikConfig.GetProperty("Instruction1","",ref found);
+                lblLoginToRelease.Text = LANDAVIK.LandavikUtils.LandavikConfig.GetProperty("Instruction2","",ref found);
+                lblCampusCardToRelease.Text = LANDAVIK.LandavikUtils.LandavikConfig.GetProperty("Instruction3","",ref found);
+                lblConditionToRelease.Text = LANDAVIK.LandavikUtils.LandavikConfig.GetProperty("Condition","",ref found);                
             }
             catch (Exception exc)
             {

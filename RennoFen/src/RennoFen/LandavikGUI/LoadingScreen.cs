@@ -126,17 +126,17 @@ namespace RennoFen.LandavikGUI
             bool bIsPCLDriver = false;
            
             LANDAVIK.LandavikUtils.Utils.m_appLogger.Info("Preliminary check");
-            bool b = true;
-            // The same flag b is passed to both reads, so it ends up reflecting both lookups.
+            bool bIsValueExisting = true;
+            // Both reads set the same flag, so after them it tells whether PCLEnabled was found.
             // Convert.ToBoolean throws on values other than "True" or "False".
-            bSimulate = Convert.ToBoolean(LANDAVIK.LandavikUtils.LandavikConfig.GetProperty("SIMULATE", "False", ref b));
-            bIsPCLDriver = Convert.ToBoolean(LANDAVIK.LandavikUtils.LandavikConfig.GetProperty("PCLEnabled", "False", ref b));
+            bSimulate = Convert.ToBoolean(LANDAVIK.LandavikUtils.LandavikConfig.GetProperty("SIMULATE", "False", ref bIsValueExisting));
+            bIsPCLDriver = Convert.ToBoolean(LANDAVIK.LandavikUtils.LandavikConfig.GetProperty("PCLEnabled", "False", ref bIsValueExisting));
 
             LANDAVIK.LandavikUtils.Utils.m_appLogger.Debug("Simulate:" + bSimulate.ToString());
             LANDAVIK.LandavikUtils.Utils.m_appLogger.Debug("bIsPCLDriver:" + bIsPCLDriver.ToString());
 
             //-Can't obtain value for Driver
-            if (!b)
+            if (!bIsValueExisting)
             {
                 // If the driver type cannot be read, the user is told and false is returned. The
                 // form handle is created so that re-showing through BeginInvoke can work.

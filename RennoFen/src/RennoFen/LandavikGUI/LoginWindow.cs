@@ -244,11 +244,11 @@ namespace RennoFen.LandavikGUI
 
             // checked if PrePopulateEmail boolean value is true
             bool boolResult = false;
-            string prePolateVal = LandavikConfig.GetProperty("PrePopulateEmail", "true", ref boolResult);
-            bool prePolateEmail = Convert.ToBoolean(prePolateVal);
+            string prePopulateVal = LandavikConfig.GetProperty("PrePopulateEmail", "true", ref boolResult);
+            bool prePopulateEmail = Convert.ToBoolean(prePopulateVal);
 
             // pre-populate the email id, so user need to type just the username
-            if (uniDomain != "" && prePolateEmail)
+            if (uniDomain != "" && prePopulateEmail)
             {
                 txtEmail.Text = "@" + uniDomain;
                 txtEmail.SelectionStart = 0;
@@ -259,12 +259,12 @@ namespace RennoFen.LandavikGUI
 
         private void lnkRegisterNow_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            Process p = Process.Start(GlobalConstants.RegisterNowLink);
+            Process.Start(GlobalConstants.RegisterNowLink);
         }
 
         private void lnkWebsite_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            Process p = Process.Start(GlobalConstants.WebsiteLink);
+            Process.Start(GlobalConstants.WebsiteLink);
         }
 
         private void checkBox1_Load(object sender, EventArgs e)
