@@ -26,7 +26,7 @@ namespace RennoFen.Tests
         }
 
         [Fact]
-        public void GenereateIdIssuesAFileIdAndReleaseCodeOrRefusesAndErrorsAreRecorded()
+        public void GenerateIdIssuesAFileIdAndReleaseCodeOrRefusesAndErrorsAreRecorded()
         {
             Configure();
             generateIdReply reply = GlobalParams.wsManager.GenerateID(User, "secret");
